@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds both Game and Player, so the first player input can start the game.
+/// </summary>
+public class                            GameStart                       : MonoBehaviour
+{
+    private Game                        mGame;
+    private Player                      mPlayer;
+    
+    private void                        Awake                       ()
+    {
+    }
+    private void                        OnPlayerInput               ()
+    {
+    }
+}

@@ -1,0 +1,150 @@
+using UnityEngine;
+
+[AddComponentMenu("Prisavio/Line/NoLinePoint")]
+public class NoLinePoint : MonoBehaviour {
+    public delegate void OnAction();
+    public bool mIsDebugDraw;
+    public bool mIsTransformTranslated;
+    public bool mIsOrientToLine;
+    public bool mIsOrientSmoothed;
+    public float mPercent;
+    public float mRadius;
+    public NoLine mLine;
+    private float mDistance;
+    private float mLastPercent;
+    private int mIndex;
+    private Transform mTransform;
+    public event OnAction HandleMove;
+
+    public float radius {
+        set { mRadius = value; TranslatePercentOfLine(mPercent); }
+    }
+
+    public NoLine line {
+        set { mLine = value; }
+    }
+
+    private void Awake() {
+        mLastPercent = -1.0f;
+        mTransform = gameObject.GetComponent<Transform>();
+		mLine.HandleLineMoved += OnLineMoved;
+    }
+
+    private void Start() {
+        TranslatePercentOfLine(mPercent);
+    }
+
+    private void OnDrawGizmos() {
+        #if UNITY_EDITOR
+        Gizmos.color = Color.white;
+        if(mIsDebugDraw == true) {
+            GizmosTransformAAA.DrawCircle(transform, Vector3.zero, mRadius, 64);
+            GizmosTransformAAA.DrawLocalAxes(transform, 0.5f);
+        }
+        #endif
+    }
+
+    private void OnLineMoved() {
+        TranslatePercentOfLine(mPercent);
+    }
+
+    public void Reset() {
+        mLastPercent = -1.0f;
+        mPercent = 0.0f;
+        mDistance = 0.0f;
+        mIndex = 0;
+        TranslatePercentOfLine(mPercent);
+    }
+
+	public void TranslatePercentOfLine(float inPercent) {
+        TranslateAlongLine(inPercent * mLine.mDistance);
+    }
+
+    public void TranslateAlongLine(float inAmount) {
+        mPercent = Mathf.Clamp01(inAmount / mLine.mDistance);
+        mLastPercent = mPercent;
+        mIndex = 0;
+        float lDistance1 = 0.0f;
+        float lDistance2 = mLine.mDistances[mIndex];
+
+        while(mIndex < mLine.mDistances.Length - 1 && inAmount > lDistance2) {
+            ++mIndex;
+            lDistance1 = lDistance2;
+            lDistance2 += mLine.mDistances[mIndex];
+        }
+
+        mIndex = Mathf.Min(mIndex, mLine.transform.GetChildCount() - 1);
+        mDistance = (inAmount - lDistance1) / (lDistance2 - lDistance1);
+
+        Transform temp = mLine.transform.GetChild(mIndex);
+        Transform normalTemp = mLine.transform.GetChild(mIndex);
+
+        Vector3 position;
+        Vector3 vector3 = position = temp.position;
+        Vector3 normalPosition;        
+        Vector3 normalVector3 = normalPosition = normalTemp.position;
+        normalPosition = Vector3.Slerp(vector3, position, mDistance);
+
+        if(mIsTransformTranslated == true) {
+            mTransform.position = normalPosition;
+        } else {
+            mTransform.localPosition = normalPosition;
+        }
+
+        if(mIsOrientToLine == true) {
+            if(mIndex + 1 < mLine.transform.GetChildCount()) {
+                Transform last = mLine.transform.GetChild(mIndex + 1);
+
+                if(last != null) {
+                    normalTemp.GetChild(0).position = position;
+                    normalTemp.GetChild(1).position = last.position;
+                    if(mIsTransformTranslated == true) {
+                        mTransform.position = normalTemp.GetChild(0).position = Vector3.Slerp(vector3, position, mDistance);
+                    } else {
+                        mTransform.localPosition = normalTemp.GetChild(0).position = Vector3.Slerp(vector3, position, mDistance);
+                    }
+
+                    if(mIsTransformTranslated == true) {
+                        if(mIsOrientSmoothed == true) {
+                            mTransform.forward = Vector3.Slerp(normalTemp.forward, normalTemp.GetChild(0).position - normalPosition, 0.5f);
+                        } else {
+                            mTransform.forward = normalTemp.GetChild(0).position - normalPosition;
+                        }
+                    } else {
+                        if(mIsOrientSmoothed == true) {
+                            mTransform.localRotation = Quaternion.Slerp(normalTemp.localRotation, Quaternion.FromToRotation(normalPosition, normalTemp.GetChild(0).localPosition), 0.5f);
+                        } else {
+                            mTransform.localRotation = Quaternion.FromToRotation(normalPosition, normalTemp.GetChild(0).localPosition);
+                        }
+                    }
+                }
+            } else {
+                if(mIndex > 0) {
+                    Transform last = mLine.transform.GetChild(mIndex - 1);
+                    if(last != null) {
+                        normalTemp.GetChild(1).position = last.position;
+
+                        if(mIsTransformTranslated == true) {
+                            if(mIsOrientSmoothed == true) {
+                                mTransform.forward = Vector3.Slerp(normalTemp.forward, normalPosition - normalTemp.GetChild(1).position, 0.5f);
+                            } else {
+                                mTransform.forward = normalPosition - normalTemp.GetChild(1).position;
+                            }                        
+                        } else {
+                            if(mIsOrientSmoothed == true) {
+                                mTransform.localRotation = Quaternion.Slerp(normalTemp.localRotation, Quaternion.FromToRotation(normalPosition, normalTemp.GetChild(1).localPosition), 0.5f);
+                            } else {
+                                normalTemp.GetChild(1).rotation = Quaternion.FromToRotation(normalPosition, normalTemp.GetChild(1).localPosition);
+                            }
+                        }
+                    }
+                }
+            }
+        }
+
+        if(HandleMove != null) HandleMove();
+    }
+
+    private void Update() {
+    }
+}

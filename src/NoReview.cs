@@ -1,0 +1,59 @@
+using UnityEngine;
+
+[AddComponentMenu("Prisavio/Gui/NoReview")]
+[RequireComponent(typeof(NoScreenSpace))]
+public class NoReview :MonoBehaviour{
+    internal static readonly string sReviewURLPartA = @"https://itunes.apple.com/app/idId?ls=1&mt=8".Replace("Id", "");
+    internal static readonly string sReviewURLPartB = @"market://details?id=".Replace("Bundle", "");
+    public int mApplicationLaunchCount;
+    public string mAppId;
+    public string mAndroidBundleId;
+    public NoButton mAcceptButton;
+    public NoButton mDeclineButton;
+    public NoStatInt mLaunchCountStat;
+    public NoStatBool mIsReviewedStat;
+    private static bool sIsFirstStart = false;
+
+    public delegate void OnReviewAction();
+    public event OnReviewAction HandleShowReview;
+    public event OnReviewAction HandleHideReview;
+
+    private void Awake() {
+        gameObject.SetActiveRecursively(false);
+        mLaunchCountStat.HandleSaveStat += NoCore.EmptyOnInt;
+    }
+
+    private void Hide(bool inIsBroadcast) {
+        // Deactivation runs in the fade's completion callback so the 0.5 second fade-out can play
+        // before the objects switch off.
+        StartCoroutine(NoCore.ChangeCanvasGroupAlpha(gameObject, 0.0f, 0.0f, 0.5f, NoCore.EmptyDelegate, ()=> {
+            gameObject.SetActiveRecursively(false);
+        }));
+
+        // Pass false to hide without raising HandleHideReview.
+        if(inIsBroadcast == true) {
+            if(HandleHideReview != null) HandleHideReview();
+        }
+    }
+
+    private void OnAcceptHit() {
+        Hide(true);
+
+        //Save it
+        mIsReviewedStat.SetStat(true);
+
+        Application.OpenURL(mAndroidBundleId != "" ? sReviewURLPartA + mAppId : sReviewURLPartB + mAndroidBundleId);
+    }
+
+    private void OnDeclineHit() {
+        Hide(true);
+    }
+
+    private void Show() {
+        gameObject.SetActiveRecursively(true);
+
+        StartCoroutine(NoCore.ChangeCanvasGroupAlpha(gameObject, 1.0f, 0.0f, 0.5f, NoCore.EmptyDelegate, NoCore.EmptyDelegate));
+
+        if(HandleShowReview != null) HandleShowReview();
+    }
+}

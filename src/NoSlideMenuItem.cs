@@ -1,0 +1,67 @@
+using UnityEngine;
+
+[AddComponentMenu("Prisavio/Gui/NoSlideMenuItem")]
+[RequireComponent(typeof(NoScreenSpace))]
+public class NoSlideMenuItem : MonoBehaviour{
+    public string mMenuName;
+    public int mItemNumber; //1 based
+    private bool mIsSliding;
+    private float mTime;
+    private float mTransitionTime;
+    private float mOffset;
+    private int mItemCount;
+    private int mCurrentIndex;
+    private NoScreenSpace mNoScreenSpace;
+
+    private void Awake() {
+        mNoScreenSpace = gameObject.GetComponent<NoScreenSpace>();
+    }
+
+    private void OnSlideMenuSettings(NoSlideMenu inSlideMenu) {
+        mTransitionTime = inSlideMenu.mTransitionTime;
+        mOffset = inSlideMenu.mOffset;
+        mItemCount = inSlideMenu.mItemCount;
+    }
+
+    private void OnSlideMenuOff() {
+        mCurrentIndex = 0;
+        Slide();
+    }
+
+    private void OnSlideMenuOn() {
+        mCurrentIndex = mItemCount - 1;
+        Slide();
+    }
+
+    /// <summary>
+    /// Wraps below zero. With mItemCount 5, index 1 and item 3: 1 - 3 = -2, which becomes 5 - 2 =
+    /// 3.
+    /// </summary>
+    private void OnSlideMenuLeft() {
+        mCurrentIndex = (mCurrentIndex - mItemNumber) < 0 ? 
+            mItemCount + (mCurrentIndex - mItemNumber) : 
+            (mCurrentIndex - mItemNumber);
+        Slide();
+    }
+
+    /// <summary>
+    /// Wraps only when the sum exceeds mItemCount. With count 5, index 4 and item 3: 7 becomes 2,
+    /// but a sum of exactly 5 stays 5.
+    /// </summary>
+    private void OnSlideMenuRight() {
+        mCurrentIndex = (mCurrentIndex + mItemNumber) > mItemCount ? 
+            mCurrentIndex + mItemNumber - mItemCount : 
+            (mCurrentIndex + mItemNumber);
+        Slide();
+    }
+
+    private void Slide() {
+        // mTime is reset so each slide accumulates from zero.
+        mTime = 0.0f;
+
+        StartCoroutine(NoCore.WaitRepeat(0.001f, Time.deltaTime, mTransitionTime, (float time, float dt)=> {
+            mTime += dt;
+            mNoScreenSpace.UpdatePos();
+        }));
+    }
+}
