@@ -19,6 +19,7 @@ public partial class NoButton : MonoBehaviour
 	/// </summary>
 	public delegate void					OnButtonUp		();
 	public delegate void					OnButtonModeChanged	( DisplayMode inMode );
+	public delegate void					OnVector		( Vector3 inVector3 );
 
 	/// <summary>
 	/// kOff stops input handling; only kOn reacts to hover.
@@ -130,7 +131,7 @@ public partial class NoButton : MonoBehaviour
 			else
 			{
 				// When it is never toggle, you should hide toggle display
-				mOnDisplay.Hide();
+				mOnDisplay.SetRenderersOff();
 			}
 			
 			// Rendering
@@ -157,10 +158,10 @@ public partial class NoButton : MonoBehaviour
 		// Register
 		NoGameManager.sInstance.HandleGameMessage += OnKey;
 
-		if ( NoScreenSpaceInput.sInstance != null )
+		if ( NoScreenSpaceCamera.sInstance != null )
 		{
-			NoScreenSpaceInput.sInstance.HandlePosition += OnNoScreenSpaceInputPosition;
-			NoScreenSpaceInput.sInstance.HandleUp += OnNoScreenSpaceInputUpDown;
+			NoScreenSpaceCamera.sInstance.HandleInputPosition += OnNoScreenSpaceInputPosition;
+			NoScreenSpaceCamera.sInstance.HandleInputUp += OnNoScreenSpaceInputUpDown;
 		}
 	}
 	
@@ -172,10 +173,10 @@ public partial class NoButton : MonoBehaviour
 			NoGameManager.sInstance.HandleGameMessage -= OnKey;
 		}
 
-		if ( NoScreenSpaceInput.sInstance != null )
+		if ( NoScreenSpaceCamera.sInstance != null )
 		{
-			NoScreenSpaceInput.sInstance.HandlePosition -= OnNoScreenSpaceInputPosition;
-			NoScreenSpaceInput.sInstance.HandleUp -= OnNoScreenSpaceInputUpDown;
+			NoScreenSpaceCamera.sInstance.HandleInputPosition -= OnNoScreenSpaceInputPosition;
+			NoScreenSpaceCamera.sInstance.HandleInputUp -= OnNoScreenSpaceInputUpDown;
 		}
 		// on android editor, keyup sometimes ignored with Reset when unload level
 		Reset ();
@@ -189,10 +190,10 @@ public partial class NoButton : MonoBehaviour
 			NoGameManager.sInstance.HandleGameMessage -= OnKey;
 		}
 
-		if ( NoScreenSpaceInput.sInstance != null )
+		if ( NoScreenSpaceCamera.sInstance != null )
 		{
-			NoScreenSpaceInput.sInstance.HandlePosition -= OnNoScreenSpaceInputPosition;
-			NoScreenSpaceInput.sInstance.HandleUp -= OnNoScreenSpaceInputUpDown;
+			NoScreenSpaceCamera.sInstance.HandleInputPosition -= OnNoScreenSpaceInputPosition;
+			NoScreenSpaceCamera.sInstance.HandleInputUp -= OnNoScreenSpaceInputUpDown;
 		}
 	}
 
@@ -246,11 +247,11 @@ public partial class NoButton : MonoBehaviour
 					// completes the press.
 					if ( !mLastIsInputOver )
 					{
-						mDownDisplay.Show();
+						mDownDisplay.SetRenderersOn();
 					}
 					else
 					{
-						mDownDisplay.Hide();
+						mDownDisplay.SetRenderersOff();
 						
 						// Fires immediately here, ignoring mDelay, unlike Trigger.
 						if ( mIsClickOnDown )
@@ -275,8 +276,8 @@ public partial class NoButton : MonoBehaviour
 							if ( mIsToggle )
 							{
 								mIsToggleOn = ! mIsToggleOn;
-								mOnToggleDisplay.Toggle();
-								mOffToggleDisplay.Toggle();
+								mOnToggleDisplay.SetToggleRenderers();
+								mOffToggleDisplay.SetToggleRenderers();
 							}
 						}
 					}
@@ -287,7 +288,7 @@ public partial class NoButton : MonoBehaviour
 					
 					if ( mIsInputOver && mIsInputOver != mLastIsInputOver )
 					{
-						mOverDisplay.Show();
+						mOverDisplay.SetRenderersOn();
 					}
 					
 					mLastIsInputOver = mIsInputOver;
@@ -296,7 +297,7 @@ public partial class NoButton : MonoBehaviour
 				{
 					if (mLastIsInputOver)
 					{
-						mDownDisplay.Hide();
+						mDownDisplay.SetRenderersOff();
 					}
 					
 					mLastIsInputOver = false;
@@ -306,7 +307,7 @@ public partial class NoButton : MonoBehaviour
 			{
 				if (mLastIsInputOver)
 				{
-					mDownDisplay.Hide();
+					mDownDisplay.SetRenderersOff();
 				}
 				
 				mLastIsInputOver = false;
@@ -325,7 +326,7 @@ public partial class NoButton : MonoBehaviour
 				{
 					if ( !mLastIsInputOver )
 					{
-						mOverDisplay.Show();
+						mOverDisplay.SetRenderersOn();
 						
 						// Marks the hover display red when genuine checks are on and the metrics
 						// object reports otherwise.
@@ -345,7 +346,7 @@ public partial class NoButton : MonoBehaviour
 					
 					if ( mIsInputOver && mIsInputOver != mLastIsInputOver )
 					{
-						mOverDisplay.Show();
+						mOverDisplay.SetRenderersOn();
 					}
 					
 					mLastIsInputOver = mIsInputOver;	
@@ -354,8 +355,8 @@ public partial class NoButton : MonoBehaviour
 				{
 					if ( mLastIsInputOver )
 					{
-						mOverDisplay.Hide ();
-						mDownDisplay.Hide();
+						mOverDisplay.SetRenderersOff ();
+						mDownDisplay.SetRenderersOff();
 					}
 					
 					mLastIsInputOver = false;
@@ -365,8 +366,8 @@ public partial class NoButton : MonoBehaviour
 			{
 				if (mLastIsInputOver)
 				{
-					mOverDisplay.Hide();
-					mDownDisplay.Hide();
+					mOverDisplay.SetRenderersOff();
+					mDownDisplay.SetRenderersOff();
 				}
 				
 				mLastIsInputOver = false;
@@ -425,8 +426,8 @@ public partial class NoButton : MonoBehaviour
 				// The state flips after listeners run, so handlers still see the value from before
 				// the press.
 				mIsToggleOn = ! mIsToggleOn;
-				mOnToggleDisplay.Toggle();
-				mOffToggleDisplay.Toggle();
+				mOnToggleDisplay.SetToggleRenderers();
+				mOffToggleDisplay.SetToggleRenderers();
 			}
 		}
 		else
@@ -448,48 +449,48 @@ public partial class NoButton : MonoBehaviour
 
 			// mDisabledDisplay must be assigned in every mode; the on and off displays are
 			// optional.
-			mDisabledDisplay.Show();
+			mDisabledDisplay.SetRenderersOn();
 
 			if ( mOnDisplay )
 			{
-				mOnDisplay.Hide();
+				mOnDisplay.SetRenderersOff();
 			}
 
 			if ( mOffDisplay )
 			{
-				mOffDisplay.Hide();
+				mOffDisplay.SetRenderersOff();
 			}
 			
 			break;
 
 		case DisplayMode.kOn:
 
-			mDisabledDisplay.Hide();
+			mDisabledDisplay.SetRenderersOff();
 
 			if ( mOnDisplay )
 			{
-				mOnDisplay.Show();
+				mOnDisplay.SetRenderersOn();
 			}
 			
 			if ( mOffDisplay )
 			{
-				mOffDisplay.Hide();
+				mOffDisplay.SetRenderersOff();
 			}
 			
 			break;
 
 		case DisplayMode.kOff:
 
-			mDisabledDisplay.Hide();
+			mDisabledDisplay.SetRenderersOff();
 
 			if ( mOnDisplay )
 			{
-				mOnDisplay.Hide();
+				mOnDisplay.SetRenderersOff();
 			}
 			
 			if ( mOffDisplay )
 			{
-				mOffDisplay.Show();
+				mOffDisplay.SetRenderersOn();
 			}
 			
 			break;
@@ -525,8 +526,8 @@ public partial class NoButton : MonoBehaviour
 		if ( mIsToggle )
 		{
 			mIsToggleOn = ! mIsToggleOn;
-			mOnToggleDisplay.Toggle();
-			mOffToggleDisplay.Toggle();
+			mOnToggleDisplay.SetToggleRenderers();
+			mOffToggleDisplay.SetToggleRenderers();
 		}
 	}
 }

@@ -122,6 +122,11 @@ public partial class NoGameCenter : MonoBehaviour
 		}
 	}
 
+	public bool IsAuthenticated ()
+	{
+		return mIsAuthenticated;
+	}
+
 	private void OnAuthenticated ()
 	{
 		mIsAuthenticated = true;

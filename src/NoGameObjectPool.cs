@@ -25,6 +25,8 @@ public class NoGameObjectPool : MonoBehaviour
 	public int mCount;
 	
 	private GameObject[] mGameObjects;
+
+	public GameObject[] gameObjects { get { return mGameObjects; } }
 	
 	void Awake ()
 	{

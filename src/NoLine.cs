@@ -44,6 +44,13 @@ public class NoLine :MonoBehaviour {
         }
     }
 
+    /// <summary>
+    /// Setting true measures the line again from its points.
+    /// </summary>
+    public bool solveDistance {
+        set { if(value == true) UpdateDistances(); }
+    }
+
     //--------------------------------------------------
 
     private void Awake() {
@@ -53,6 +60,34 @@ public class NoLine :MonoBehaviour {
 
     public void ClearRotationInfos() {
         mRotationInfos.Clear();
+    }
+
+    /// <summary>
+    /// The line's points are its children. Each position is added as a new last point.
+    /// </summary>
+    public void SetWayPoints(Vector3[] inPoints) {
+        foreach(Vector3 point in inPoints) {
+            AddPoint(point);
+        }
+    }
+
+    public void AddPoint(Vector3 inPoint) {
+        GameObject point = new GameObject();
+        point.transform.parent = transform;
+        point.transform.position = inPoint;
+    }
+
+    public void ClearPoints() {
+        transform.Clear();
+    }
+
+    /// <summary>
+    /// Reverses the order of the points.
+    /// </summary>
+    public void Flip() {
+        for(int i = 0; i < transform.childCount; ++i) {
+            transform.GetChild(transform.childCount - 1).SetSiblingIndex(i);
+        }
     }
 
     public void ForceWorldUpdate() {

@@ -31,4 +31,11 @@ public class NoRange {
         mMin = inMin;
         mMax = inMax;
     }
+
+    /// <summary>
+    /// A random value from min to max.
+    /// </summary>
+    public float Get() {
+        return Random.Range(mMin, mMax);
+    }
 }

@@ -14,7 +14,7 @@ public class NoReviewButton : MonoBehaviour{
         // that is empty too.
         mAndroidBundleId = mAndroidBundleId == "" ? NoDevice.sBundleId : mAndroidBundleId;
         NoButton button = gameObject.GetComponent<NoButton>();
-        button.HandleButton += OnButton;
+        button.HandleButtonTriggered += OnButton;
 
         // NoStats.sInstance is read here, so the NoStats object must have run its Awake before
         // this one.

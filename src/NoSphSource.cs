@@ -2,6 +2,10 @@ using UnityEngine;
 
 public partial class NoSphSource : MonoBehaviour 
 {
+	public class Material
+	{
+	}
+
 	/// <summary>
 	/// The constructor assigns no fields, so every Emitter it builds holds default values.
 	/// </summary>

@@ -161,4 +161,20 @@ public class NoSpline :MonoBehaviour{
         mHandles[2] = inHandle2;
         mHandles[3] = inHandle3;
     }
+
+    public void SetHandles(Vector3 inHandle0, Vector3 inHandle1, Vector3 inHandle2, Vector3 inHandle3) {
+        mHandles[0].localPosition = inHandle0;
+        mHandles[1].localPosition = inHandle1;
+        mHandles[2].localPosition = inHandle2;
+        mHandles[3].localPosition = inHandle3;
+    }
+
+    /// <summary>
+    /// The point at inT (0 to 1) on the cubic Bezier curve through the four handles' positions.
+    /// </summary>
+    public Vector3 GetSplinePosition(float inT) {
+        float u = 1.0f - inT;
+        return u * u * u * mHandles[0].position + 3.0f * u * u * inT * mHandles[1].position
+             + 3.0f * u * inT * inT * mHandles[2].position + inT * inT * inT * mHandles[3].position;
+    }
 }

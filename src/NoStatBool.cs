@@ -11,12 +11,24 @@ public class NoStatBool : MonoBehaviour{
     private bool mBool;
 
     public bool value {
+        get { return mBool; }
         set { 
             mBool = value; 
             PlayerPrefs.SetInt(mKey, mBool == true ? 1 : 0);
             if(HandleStatChanged != null) HandleStatChanged(mBool);
             if(HandleSaveStat != null) HandleSaveStat(mBool);
         }
+    }
+
+    public NoStatBool() {
+    }
+
+    /// <summary>
+    /// Builds a stat outside the scene: it keeps inKey and loads the stored value at once.
+    /// </summary>
+    public NoStatBool(string inKey) {
+        mKey = inKey;
+        Awake();
     }
 
     private void Awake() {

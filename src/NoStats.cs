@@ -21,4 +21,17 @@ public class NoStats : MonoBehaviour{
         mIntStats = new List<NoStatInt>();
         mStringStats = new List<NoStatString>();
     }
+
+    /// <summary>
+    /// Searches the scene rather than the lists, so it finds a stat before it registers in its
+    /// Start. Returns null when no stat of type T has inKey.
+    /// </summary>
+    public T GetStat<T>(string inKey) where T : MonoBehaviour {
+        foreach(T stat in FindObjectsOfType<T>()) {
+            string key = stat switch { NoStatBool s => s.mKey, NoStatFloat s => s.mKey, NoStatInt s => s.mKey, NoStatString s => s.mKey, _ => null };
+            if(key == inKey) return stat;
+        }
+
+        return null;
+    }
 }

@@ -57,6 +57,17 @@ public class NoToggleRenderer : MonoBehaviour{
         }
     }
 
+    public void SetToggle(bool inIsOn) {
+        if(inIsOn == true) SetRenderersOn();
+        else SetRenderersOff();
+    }
+
+    public void SetRed() {
+        foreach(Renderer r in mRenderers) {
+            r.material.color = Color.red;
+        }
+    }
+
     /// <summary>
     /// Each renderer flips its own state, so one changed elsewhere stays out of step with mIsOn.
     /// </summary>

@@ -3,7 +3,7 @@ using UnityEngine;
 public class TreadmillVisWheels : MonoBehaviour 
 {   
 
-    private TreadmillPattern.Dir mDir = TreadmillPattern.Dir.Left;
+    private TreadmillPattern.Dir mDir = TreadmillPattern.Dir.kForward;
     private Transform[] mWheelTransforms;
 
 	// Use this for initialization
@@ -36,7 +36,7 @@ public class TreadmillVisWheels : MonoBehaviour
             }
             else
             {
-                aTrans.Rotate(Vector3.right * (mDir == TreadmillPattern.Dir.Left ? 6000 : -6000) * Time.deltaTime);
+                aTrans.Rotate(Vector3.right * (mDir == TreadmillPattern.Dir.kForward ? 6000 : -6000) * Time.deltaTime);
             }
         }
 	}

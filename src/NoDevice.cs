@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public static class NoDevice {
+    public static string sBundleId {
+        get { return Application.bundleIdentifier; }
+    }
+}
