@@ -30,34 +30,65 @@ public class Actor : MonoBehaviour
     public string                       mName;
 
     /// <summary>
-    /// Each Fire method goes with the event of the same name; its body is empty, so calling it
-    /// currently does nothing.
+    /// Each Fire method raises the event of the same name when it has listeners.
     /// </summary>
     public void                         FireDeath                   ()
     {
+        if (HandleDeath != null)
+        {
+            HandleDeath();
+        }
     }
     public void                         FireFall                    ()
     {
+        if (HandleFall != null)
+        {
+            HandleFall();
+        }
     }
     public void                         FireJump                    ()
     {
+        if (HandleJump != null)
+        {
+            HandleJump();
+        }
     }
     public void                         FireJumpTransform           (Transform inTransform)
     {
+        if (HandleJumpTransform != null)
+        {
+            HandleJumpTransform(inTransform);
+        }
     }
     public void                         FireMove                    ()
     {
+        if (HandleMove != null)
+        {
+            HandleMove();
+        }
     }
     public void                         FireMoved                   (ActorPhysics.Move inMove)
     {
+        if (HandleMoved != null)
+        {
+            HandleMoved(inMove);
+        }
     }
     public void                         FirePush                    (float inPush)
     {
+        if (HandlePush != null)
+        {
+            HandlePush(inPush);
+        }
     }
     /// <summary>
-    /// The caller's value comes back unchanged because the body is empty.
+    /// Each listener in turn sees and may overwrite the caller's value.
     /// </summary>
     public void                         RequestPoints               (ref int inPoints)
     {
+        if (HandlePointsRequest != null)
+        {
+            HandlePointsRequest(ref inPoints);
+        }
     }
 }

@@ -33,6 +33,11 @@ public class                            ActorPhysics                    : MonoBe
     /// Upward speed set at the start of a jump, in units per second.
     /// </summary>
     private const float                 kJumpVelocity                   = 18.0f;
+    /// <summary>
+    /// The lanes lie this far either side of the belt's middle; the ground ray starts this high.
+    /// </summary>
+    private const float                 kLaneOffset                     = 1.0f;
+    private const float                 kGroundRayOffset                = 0.1f;
     private Actor                       mActor;
     private float                       mPushSpeed;
     private int                         mDefaultMask;
@@ -44,6 +49,7 @@ public class                            ActorPhysics                    : MonoBe
     private Side                        mSide;
     private State                       mState;
     private Transform                   mTransform;
+    private Treadmill                   mTreadmill;
     /// <summary>
     /// One direction is kept for each treadmill side, so the two sides can run opposite ways.
     /// </summary>
@@ -52,39 +58,111 @@ public class                            ActorPhysics                    : MonoBe
 
     private void                        Awake                       ()
     {
+        mActor = GetComponent<Actor>();
+        mRigidbody = GetComponent<Rigidbody>();
+        mTransform = transform;
+        mMoves = new List<Move>();
+        mDefaultMask = 1 << LayerMask.NameToLayer("Default");
+        mTreadmill = FindObjectOfType<Treadmill>();
+        mActor.HandleFall += OnFall;
+        mActor.HandleJump += OnJump;
+        mActor.HandleMove += OnMove;
+        mActor.HandlePush += OnPush;
+        mTreadmill.HandleLeftDir += OnLeftDir;
+        mTreadmill.HandleRightDir += OnRightDir;
     }
     /// <summary>
     /// FixedUpdate runs on the physics timestep, separately from the frame rate.
     /// </summary>
     private void                        FixedUpdate                 ()
     {
+        switch (mState)
+        {
+            case State.kNormal:     FixedNormal();      break;
+            case State.kFallHit:    FixedFallHit();     break;
+            case State.kFall:       FixedFall();        break;
+        }
     }
     private void                        FixedNormal                 ()
     {
+        bool isGrounded = Physics.Raycast(mTransform.position + Vector3.up * kGroundRayOffset, Vector3.down, kGroundRayOffset * 2.0f, mDefaultMask);
+        mRigidbody.drag = isGrounded ? kGroundDrag : kAirDrag;
+
+        Vector3 position = mTransform.position;
+        Vector3 velocity = mRigidbody.velocity;
+        foreach (Move move in mMoves)
+        {
+            if (move == Move.kJump)
+            {
+                velocity.y = kJumpVelocity;
+            }
+            else
+            {
+                mSide = move == Move.kLeft ? Side.kLeft : Side.kRight;
+                position.x = mSide == Side.kLeft ? -kLaneOffset : kLaneOffset;
+            }
+            mActor.FireMoved(move);
+        }
+        mMoves.Clear();
+
+        // A push carries the runner along the belt; without one it steers back toward its place.
+        if (mPushSpeed != 0.0f)
+        {
+            velocity.z = mPushSpeed;
+        }
+        else if (Mathf.Abs(position.z) > kReturnOffset)
+        {
+            velocity.z -= position.z * kReturnAccelMultiplier * Time.deltaTime;
+        }
+        TreadmillPattern.Dir dir = mSide == Side.kLeft ? mLeftDir : mRightDir;
+        mTransform.rotation = Quaternion.Euler(0.0f, dir == TreadmillPattern.Dir.kForward ? 0.0f : 180.0f, 0.0f);
+        mTransform.position = position;
+        mRigidbody.velocity = velocity;
+
+        if (Mathf.Abs(position.z) > kReturnMaxDis)
+        {
+            mActor.FireFall();
+        }
     }
     private void                        FixedFallHit                ()
     {
+        mRigidbody.drag = kAirDrag;
+        mRigidbody.velocity = new Vector3(0.0f, kJumpVelocity * 0.5f, mRigidbody.velocity.z);
+        mState = State.kFall;
     }
     private void                        FixedFall                   ()
     {
+        mRigidbody.drag = kAirDrag;
+        mMoves.Clear();
     }
 
+    private void                        OnDestroy                   ()
+    {
+        mTreadmill.HandleLeftDir -= OnLeftDir;
+        mTreadmill.HandleRightDir -= OnRightDir;
+    }
     private void                        OnFall                      ()
     {
+        mState = State.kFallHit;
     }
     private void                        OnJump                      ()
     {
+        mMoves.Add(Move.kJump);
     }
     private void                        OnLeftDir                   (TreadmillPattern.Dir inT)
     {
+        mLeftDir = inT;
     }
     private void                        OnMove                      ()
     {
+        mMoves.Add(mSide == Side.kLeft ? Move.kRight : Move.kLeft);
     }
     private void                        OnPush                      (float inPush)
     {
+        mPushSpeed = inPush;
     }
     private void                        OnRightDir                  (TreadmillPattern.Dir inT)
     {
+        mRightDir = inT;
     }
 }

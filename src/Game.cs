@@ -24,24 +24,48 @@ public class                            Game                            : MonoBe
     public event OnRequest<int>         HandleScoreRequest;
     
     /// <summary>
-    /// All Fire and Request bodies here are empty, so they raise nothing.
+    /// Each Fire raises the event of the same name; RequestScore passes its ref to every listener.
     /// </summary>
     public void                         FireAddPoints               (int inPoints)
     {
+        if (HandleAddPoints != null)
+        {
+            HandleAddPoints(inPoints);
+        }
     }
     public void                         FireGameOver                ()
     {
+        if (HandleGameOver != null)
+        {
+            HandleGameOver();
+        }
     }
     public void                         FireHighScore               (int inScore)
     {
+        if (HandleHighScore != null)
+        {
+            HandleHighScore(inScore);
+        }
     }
     public void                         FireStart                   ()
     {
+        if (HandleStart != null)
+        {
+            HandleStart();
+        }
     }
     public void                         FireScoreChanged            (int inScore)
     {
+        if (HandleScoreChanged != null)
+        {
+            HandleScoreChanged(inScore);
+        }
     }
     public void                         RequestScore                (ref int inScore)
     {
+        if (HandleScoreRequest != null)
+        {
+            HandleScoreRequest(ref inScore);
+        }
     }
 }

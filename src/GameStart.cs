@@ -10,8 +10,13 @@ public class                            GameStart                       : MonoBe
     
     private void                        Awake                       ()
     {
+        mGame = GetComponent<Game>();
+        mPlayer = FindObjectOfType<Player>();
+        mPlayer.HandleInput += OnPlayerInput;
     }
     private void                        OnPlayerInput               ()
     {
+        mPlayer.HandleInput -= OnPlayerInput;
+        mGame.FireStart();
     }
 }

@@ -5,10 +5,19 @@ using UnityEngine;
 /// </summary>
 public class                            HudTap                          : MonoBehaviour
 {
+    private Game                        mGame;
+
     private void                        Awake                       ()
     {
+        mGame = FindObjectOfType<Game>();
+        mGame.HandleStart += OnStart;
     }
     private void                        OnStart                     ()
     {
+        gameObject.SetActive(false);
+    }
+    private void                        OnDestroy                   ()
+    {
+        mGame.HandleStart -= OnStart;
     }
 }

@@ -11,10 +11,14 @@ public class                            Player                          : MonoBe
     public event OnAction               HandleInput                     ;
 
     /// <summary>
-    /// The body is empty, so HandleInput is not raised from here.
+    /// Raises HandleInput when it has listeners.
     /// </summary>
     public void                         FireInput                   ()
     {
+        if (HandleInput != null)
+        {
+            HandleInput();
+        }
     }
 
     private void                        Awake                       ()

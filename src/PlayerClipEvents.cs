@@ -14,12 +14,24 @@ public class                            PlayerClipEvents                : MonoBe
 
     private void                        OnFlipEnd                   ()
     {
+        if (HandleFlipEnd != null)
+        {
+            HandleFlipEnd();
+        }
     }
     private void                        OnJumpLeftEnd               ()
     {
+        if (HandleJumpLeftEnd != null)
+        {
+            HandleJumpLeftEnd();
+        }
     }
     private void                        OnJumpRightEnd              ()
     {
+        if (HandleJumpRightEnd != null)
+        {
+            HandleJumpRightEnd();
+        }
     }
     /// <summary>
     /// OnHop has no matching public event.

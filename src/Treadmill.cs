@@ -28,27 +28,55 @@ public class                            Treadmill                       : MonoBe
     public event OnRequest<TreadmillAttachPoint[]> HandleAttachPointsRequest;
 
     /// <summary>
-    /// All Fire and Request bodies are empty.
+    /// Each Fire raises the event of the same name; RequestAttachPoints passes its ref to every listener.
     /// </summary>
     public void                         FireAttachPointLooped       (TreadmillAttachPoint inPoint)
     {
+        if (HandleAttachPointLooped != null)
+        {
+            HandleAttachPointLooped(inPoint);
+        }
     }
     public void                         FireSpeed                   (float inSpeed)
     {
+        if (HandleSpeed != null)
+        {
+            HandleSpeed(inSpeed);
+        }
     }
     public void                         FireLeftDir                 (TreadmillPattern.Dir inDir)
     {
+        if (HandleLeftDir != null)
+        {
+            HandleLeftDir(inDir);
+        }
     }
     public void                         FireLeftPush                (TreadmillPattern.Push inPush)
     {
+        if (HandleLeftPush != null)
+        {
+            HandleLeftPush(inPush);
+        }
     }
     public void                         FireRightDir                (TreadmillPattern.Dir inDir)
     {
+        if (HandleRightDir != null)
+        {
+            HandleRightDir(inDir);
+        }
     }
     public void                         FireRightPush               (TreadmillPattern.Push inPush)
     {
+        if (HandleRightPush != null)
+        {
+            HandleRightPush(inPush);
+        }
     }
     public void                         RequestAttachPoints         (ref TreadmillAttachPoint[] inPoints)
     {
+        if (HandleAttachPointsRequest != null)
+        {
+            HandleAttachPointsRequest(ref inPoints);
+        }
     }
 }

@@ -12,12 +12,21 @@ public class                            TreadmillPushVolume             : MonoBe
     public event OnAction<float>        HandleSpeedChanged              ;
 
     /// <summary>
-    /// Write-only; listeners learn of changes only through the event.
+    /// Setting it keeps the speed and tells listeners through HandleSpeedChanged.
     /// </summary>
     public float                        speed
                                         {
+                                            get
+                                            {
+                                                return mSpeed;
+                                            }
                                             set
                                             {
+                                                mSpeed = value;
+                                                if (HandleSpeedChanged != null)
+                                                {
+                                                    HandleSpeedChanged(mSpeed);
+                                                }
                                             }
                                         }
 }
