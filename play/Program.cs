@@ -76,9 +76,30 @@ public static class Program
 
     private static string Text(string path) => GameObject.Find("Hud")?.transform.Find(path)?.GetComponent<Text>()?.text ?? "";
 
+    private static Treadmill sTreadmill;
+    private static float sSpeed;
+    private static string[] sBelt = { "forward", "forward", "none", "none" };
+
+    /// <summary>Follows what the belt does (speed, each side's direction and fan) from its hub.</summary>
+    private static void Watch()
+    {
+        Treadmill treadmill = Object.FindObjectOfType<Treadmill>();
+        if (treadmill == null || treadmill == sTreadmill) return;
+        sTreadmill = treadmill;
+        sSpeed = 0;
+        sBelt = new[] { "forward", "forward", "none", "none" };
+        string Name(object value) => value.ToString().Substring(1).ToLowerInvariant();
+        treadmill.HandleSpeed += s => sSpeed = s;
+        treadmill.HandleLeftDir += d => sBelt[0] = Name(d);
+        treadmill.HandleRightDir += d => sBelt[1] = Name(d);
+        treadmill.HandleLeftPush += p => sBelt[2] = Name(p);
+        treadmill.HandleRightPush += p => sBelt[3] = Name(p);
+    }
+
     /// <summary>The HUD and a one-line view of the belt around the runner.</summary>
     public static string View()
     {
+        Watch();
         string hud = $"[{Time.time:F2}s] score {Text("Score/ScoreText")} | tap prompt {Shown("Tap")}"
             + $" | message {(Text("Score/MessageText") is string m && m != "" ? "\"" + m + "\"" : "-")}"
             + $" | best {Shown("Score/Best")} {Text("Score/Best/BestText")} | buttons {Shown("HudButtons/Buttons")}";
@@ -95,6 +116,7 @@ public static class Program
             return a != null ? a.mName.Substring(0, 1) : here ? (p.y > 0.2f ? "^" : "@") : ".";
         }));
         string lane = Mathf.Abs(p.x + Scene.kLaneX) < 0.5f ? "left" : Mathf.Abs(p.x - Scene.kLaneX) < 0.5f ? "right" : "between";
-        return hud + $"\nbelt  left [{Lane(-Scene.kLaneX)}]  right [{Lane(Scene.kLaneX)}]  runner {lane} lane, height {p.y:F2}, along {p.z:F2}";
+        return hud + $"\nbelt  left [{Lane(-Scene.kLaneX)}]  right [{Lane(Scene.kLaneX)}]  runner {lane} lane, height {p.y:F2}, along {p.z:F2}"
+            + $"\n      speed {sSpeed:F3} | left runs {sBelt[0]}, fan {sBelt[2]} | right runs {sBelt[1]}, fan {sBelt[3]}";
     }
 }

@@ -83,10 +83,13 @@ public static class Scene
         GameObject treadmill = Make("Treadmill");
         Transform t = treadmill.transform;
 
-        // The belt's loop: along the top toward -z, down, back along the underside, and up.
+        // The belt's loop, a point each half unit: along the top toward -z, down, back along the
+        // underside, and up.
         NoLine line = Child<NoLine>("Line", t);
-        for (float z = kBeltHalf; z >= -kBeltHalf; z -= 0.5f) Make("Point", line.transform, new Vector3(0, 0, z));
-        for (float z = -kBeltHalf; z <= kBeltHalf; z += 0.5f) Make("Point", line.transform, new Vector3(0, kUnderside, z));
+        for (float z = kBeltHalf; z > -kBeltHalf; z -= 0.5f) Make("Point", line.transform, new Vector3(0, 0, z));
+        for (float y = 0; y > kUnderside; y -= 0.5f) Make("Point", line.transform, new Vector3(0, y, -kBeltHalf));
+        for (float z = -kBeltHalf; z < kBeltHalf; z += 0.5f) Make("Point", line.transform, new Vector3(0, kUnderside, z));
+        for (float y = kUnderside; y < 0; y += 0.5f) Make("Point", line.transform, new Vector3(0, y, kBeltHalf));
         line.solveDistance = true;
 
         Box(Make("Belt", t), new Vector3(0, -0.5f, 0), new Vector3(2 * kLaneX + 2, 1, 2 * kBeltHalf), false);

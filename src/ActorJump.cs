@@ -7,5 +7,11 @@ public class                            ActorJump                       : MonoBe
 {
     private void                        OnTriggerEnter              (Collider inCol)
     {
+        Actor actor = inCol.GetComponent<Actor>();
+        if (actor != null)
+        {
+            actor.FireJump();
+            actor.FireJumpTransform(transform);
+        }
     }
 }

@@ -10,8 +10,12 @@ public class                            ActorJumpParticles              : MonoBe
 
     private void                        Awake                       ()
     {
+        mJumpParticles = transform.Find("JumpParticles").GetComponent<ParticleSystem>();
+        GetComponent<Actor>().HandleJumpTransform += OnJumpTransform;
     }
     private void                        OnJumpTransform             (Transform inTransform)
     {
+        mJumpParticles.transform.position = inTransform.position;
+        mJumpParticles.Play();
     }
 }

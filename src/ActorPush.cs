@@ -9,9 +9,16 @@ public class                            ActorPush                       : MonoBe
     
     private void                        Awake                       ()
     {
+        mActor = GetComponent<Actor>();
     }
     private void                        OnTriggerEnter              (Collider inCol)
     {
+        TreadmillPushVolume volume = inCol.GetComponent<TreadmillPushVolume>();
+        if (volume != null)
+        {
+            volume.HandleSpeedChanged += OnSpeedChanged;
+            mActor.FirePush(volume.speed);
+        }
     }
     /// <summary>
     /// Matches TreadmillPushVolume.HandleSpeedChanged, so the speed can change while the actor is
@@ -19,6 +26,7 @@ public class                            ActorPush                       : MonoBe
     /// </summary>
     private void                        OnSpeedChanged              (float inSpeed)
     {
+        mActor.FirePush(inSpeed);
     }
     /// <summary>
     /// Exit handling must undo what was set on entry, or a push would carry on after the actor
@@ -26,5 +34,11 @@ public class                            ActorPush                       : MonoBe
     /// </summary>
     private void                        OnTriggerExit               (Collider inCol)
     {
+        TreadmillPushVolume volume = inCol.GetComponent<TreadmillPushVolume>();
+        if (volume != null)
+        {
+            volume.HandleSpeedChanged -= OnSpeedChanged;
+            mActor.FirePush(0.0f);
+        }
     }
 }

@@ -19,11 +19,17 @@ public class NoLinePointMover :MonoBehaviour{
     }
 
     private void Update() {  
-        // Advances 0.01 * mVel per frame, so speed depends on frame rate. With mVel 2, the point
-        // crosses the line in 50 frames. At 1 or more it jumps back to 0, and below 0 it jumps to
-        // 1.
+        // Advances 0.01 * mVel per second. With mVel 2, the point crosses the line in 50 seconds.
+        // Passing the end raises the end-of-line events with the overage; at 1 or more it jumps
+        // back to 0 on the next frame, and below 0 it jumps to 1.
         if(mLinePoint.mPercent >= 0.0f && mLinePoint.mPercent < 1.0f) {
-            mLinePoint.TranslatePercentOfLine(mLinePoint.mPercent + mVel * 0.01f);
+            float percent = mLinePoint.mPercent + mVel * 0.01f * Time.deltaTime;
+            mLinePoint.TranslatePercentOfLine(percent);
+
+            if(percent >= 1.0f) {
+                if(HandleEndOfLine != null) HandleEndOfLine();
+                if(HandleEndOfLineWithOverage != null) HandleEndOfLineWithOverage(percent - 1.0f);
+            }
         } else if(mLinePoint.mPercent >= 1.0f){
             mLinePoint.TranslatePercentOfLine(0.0f);
         } else {

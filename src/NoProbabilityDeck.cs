@@ -19,18 +19,12 @@ public class NoProbabilityDeck {
         mActiveCards = new List<Card>();
         mInactiveCards = new List<Card>();
 
-        int i = 0;
+        // The inactive list holds each card once; Shuffle deals them into the active list.
         for(int j = 0; j < inCount; ++j) {
-            // i is never reset and the bound includes the growing count, so only card 0 is added,
-            // p*100 times. For example, p 0.3 gives 30 copies of id 0.
-            for(; i < Mathf.Max(inProbability * 100.0f, mActiveCards.Count); ++i) {
-                mActiveCards.Add(new Card(j, inProbability));
-                mInactiveCards.Clear();
-            }
+            AddCard(inProbability);
         }
 
-        // The inactive list ends up holding the same Card objects as the active list.
-        mInactiveCards.AddRange(mActiveCards);
+        Shuffle();
     }
 
     public void AddCard(float inProbability) {
@@ -49,16 +43,23 @@ public class NoProbabilityDeck {
         mInactiveCards[inCardId].mProbability = inProbability;
     }
 
+    /// <summary>
+    /// Rebuilds the active list with each card p*100 times, so p 0.3 gives 30 copies and p 0 none.
+    /// </summary>
     public void Shuffle() {
-        int i = 0;
+        mActiveCards.Clear();
 
         for(int j = 0; j < mInactiveCards.Count; ++j) {
-            for(; i < Mathf.Max(mInactiveCards[j].mProbability * 100, mActiveCards.Count); ++i) {
+            for(int i = 0; i < mInactiveCards[j].mProbability * 100; ++i) {
                 mActiveCards.Add(mInactiveCards[j]);
-                mInactiveCards.Clear();
             }
         }
+    }
 
-        mInactiveCards.AddRange(mActiveCards);
+    /// <summary>
+    /// Deals the id of a card from the active list at random, so more likely cards come up more.
+    /// </summary>
+    public int Deal() {
+        return mActiveCards[Random.Range(0, mActiveCards.Count)].mId;
     }
 }

@@ -28,8 +28,19 @@ public class                            TreadmillPattern                : MonoBe
     public Type                         mType;
     public Row[]                        mRows;
 
+    /// <summary>
+    /// One GUI colour for each actor type.
+    /// </summary>
     public void                         SetGuiColor                 (ActorType inType)
     {
+        switch (inType)
+        {
+            case ActorType.kNone:       GUI.color = Color.white;    break;
+            case ActorType.kSaw:        GUI.color = Color.red;      break;
+            case ActorType.kBlock:      GUI.color = Color.grey;     break;
+            case ActorType.kJump:       GUI.color = Color.green;    break;
+            case ActorType.kJumpNo:     GUI.color = Color.yellow;   break;
+        }
     }
     /// <summary>
     /// Serializable so that mRows can be edited in the inspector.
