@@ -7,5 +7,10 @@ public class                            ActorDamage                     : MonoBe
 {
     private void                        OnTriggerEnter              (Collider inCol)
     {
+        Actor actor = inCol.GetComponent<Actor>();
+        if (actor != null)
+        {
+            actor.FireDeath();
+        }
     }
 }

@@ -9,11 +9,13 @@ public class                            ActorPoints                     : MonoBe
     
     private void                        Awake                       ()
     {
+        GetComponent<Actor>().HandlePointsRequest += OnPointsRequest;
     }
     /// <summary>
     /// Answers Actor.HandlePointsRequest through the ref argument.
     /// </summary>
     private void                        OnPointsRequest             (ref int inPoints)
     {
+        inPoints = mPoints;
     }
 }

@@ -5,13 +5,19 @@ using UnityEngine;
 /// </summary>
 public class                            GameAds                     : MonoBehaviour 
 {
+    private Game                        mGame;
+
     private void                        Awake                       ()
     {
+        mGame = GetComponent<Game>();
+        mGame.HandleGameOver += OnGameOver;
     }
     private void                        OnDestroy                   ()
     {
+        mGame.HandleGameOver -= OnGameOver;
     }
     private void                        OnGameOver                  ()
     {
+        NoChartboost.sInstance.ShowInterstitial();
     }
 }

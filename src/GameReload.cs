@@ -7,8 +7,14 @@ public class                            GameReload                  : MonoBehavi
 {
     private void                        Awake                       ()
     {
+        NoKey.AddEvent(KeyCode.Return, NoKey.Type.kDown, OnReturn);
+    }
+    private void                        OnDestroy                   ()
+    {
+        NoKey.RemoveEvent(KeyCode.Return, NoKey.Type.kDown, OnReturn);
     }
     private void                        OnReturn                    ()
     {
+        Application.LoadLevel(Application.loadedLevelName);
     }
 }

@@ -10,6 +10,7 @@ public class                            HudScore                        : MonoBe
     /// mBestGo is separate from mBestText, so the whole best-score block can be hidden.
     /// </summary>
     private GameObject                  mBestGo;
+    private Game                        mGame;
     private int                         mScore;
     private Text                        mScoreText;
     private Text                        mScoreMessageText;
@@ -17,14 +18,34 @@ public class                            HudScore                        : MonoBe
     
     private void                        Awake                       ()
     {
+        mScoreText = transform.Find("ScoreText").GetComponent<Text>();
+        mScoreMessageText = transform.Find("MessageText").GetComponent<Text>();
+        mBestGo = transform.Find("Best").gameObject;
+        mBestText = mBestGo.transform.Find("BestText").GetComponent<Text>();
+        mBestGo.SetActive(false);
+        mGame = FindObjectOfType<Game>();
+        mGame.HandleGameOver += OnGameOver;
+        mGame.HandleHighScore += OnHighScore;
+        mGame.HandleScoreChanged += OnScoreChanged;
+    }
+    private void                        OnDestroy                   ()
+    {
+        mGame.HandleGameOver -= OnGameOver;
+        mGame.HandleHighScore -= OnHighScore;
+        mGame.HandleScoreChanged -= OnScoreChanged;
     }
     private void                        OnHighScore                 (int inT)
     {
+        mBestGo.SetActive(true);
+        mBestText.text = inT.ToString();
     }
     private void                        OnGameOver                  ()
     {
+        mScoreMessageText.text = "Game over: " + mScore + (mScore == 1 ? " point" : " points");
     }
     private void                        OnScoreChanged              (int inScore)
     {
+        mScore = inScore;
+        mScoreText.text = mScore.ToString();
     }
 }

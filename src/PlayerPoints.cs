@@ -10,8 +10,16 @@ public class                            PlayerPoints                    : MonoBe
 
     private void                        Awake                       ()
     {
+        mGame = FindObjectOfType<Game>();
     }
     private void                        OnTriggerExit               (Collider inCol)
     {
+        Actor actor = inCol.GetComponent<Actor>();
+        if (actor != null)
+        {
+            mScore = 0;
+            actor.RequestPoints(ref mScore);
+            mGame.FireAddPoints(mScore);
+        }
     }
 }

@@ -121,7 +121,10 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Enter and exit messages go to the scripts of both objects, when either has a rigidbody.</summary>
+        /// <summary>
+        /// Enter and exit messages go to the scripts of both objects, when either has a rigidbody
+        /// and they are not parts of the same one.
+        /// </summary>
         private static void Triggers(Collider[] colliders)
         {
             var now = new HashSet<(Collider, Collider)>();
@@ -129,7 +132,8 @@ namespace UnityEngine
                 for (int j = i + 1; j < colliders.Length; ++j)
                 {
                     Collider a = colliders[i], b = colliders[j];
-                    if (!(a.isTrigger || b.isTrigger) || (a.attachedRigidbody == null && b.attachedRigidbody == null)) continue;
+                    Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
+                    if (!(a.isTrigger || b.isTrigger) || (ra == null && rb == null) || ra == rb) continue;
                     if (a.gameObject == b.gameObject || !a.bounds.Intersects(b.bounds)) continue;
                     now.Add((a, b));
                 }

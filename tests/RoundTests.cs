@@ -11,15 +11,15 @@ public class RoundTests : SceneTest
     public void HubsRaiseTheirEventsAndRequestsPassTheRefToEachListener()
     {
         Load();
-        Game game = Find<Game>();
-        int score = 1, started = 0;
-        game.HandleScoreRequest += (ref int s) => s += 10;
-        game.HandleScoreRequest += (ref int s) => s *= 2;
-        game.HandleStart += () => ++started;
-        game.RequestScore(ref score);
-        game.FireStart();
-        Assert.Equal(22, score);
-        Assert.Equal(1, started);
+        Actor actor = Runner.GetComponent<Actor>();
+        int points = 1, jumps = 0;
+        actor.HandlePointsRequest += (ref int p) => p += 10;
+        actor.HandlePointsRequest += (ref int p) => p *= 2;
+        actor.HandleJump += () => ++jumps;
+        actor.RequestPoints(ref points);
+        actor.FireJump();
+        Assert.Equal(22, points);
+        Assert.Equal(1, jumps);
 
         float pushed = 0;
         TreadmillPushVolume volume = Find<Treadmill>().transform.Find("PushLeft").GetComponent<TreadmillPushVolume>();
