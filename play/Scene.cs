@@ -112,6 +112,16 @@ public static class Scene
         }
         treadmill.AddComponent<NoPool>();
         treadmill.AddComponent<TreadmillPatternRunner>();
+
+        // The tread segments on each side, one a unit along the top, and the fan sound.
+        foreach (string side in new[] { "Left", "Right" })
+        {
+            Transform tread = Make("Tread" + side, t, new Vector3(side == "Left" ? -kLaneX : kLaneX, 0, 0)).transform;
+            for (float z = kBeltHalf; z > -kBeltHalf; z -= 1.0f) Child<MeshRenderer>("Segment", tread, new Vector3(0, 0, z));
+        }
+        Child<AudioSource>("FanAudio", t).loop = true;
+        treadmill.AddComponent<TreadmillVisTread>();
+        treadmill.AddComponent<TreadmillSounds>();
     }
 
     /// <summary>An obstacle prefab, named after its type without the k; kept inactive out of the scene.</summary>
@@ -231,5 +241,26 @@ public static class Scene
     /// <summary>The moving parts around the belt.</summary>
     private static void Props()
     {
+        Transform props = Make("Props").transform;
+        // A fan at each end of each side, named after its position without the k.
+        foreach (PropFan.Position position in new[] { PropFan.Position.kBackLeft, PropFan.Position.kBackRight, PropFan.Position.kFrontLeft, PropFan.Position.kFrontRight })
+        {
+            string name = position.ToString().Substring(1);
+            GameObject fan = Make("Fan" + name, props, new Vector3(name.EndsWith("Left") ? -kLaneX - 2 : kLaneX + 2, 1, name.StartsWith("Back") ? kBeltHalf : -kBeltHalf));
+            fan.AddComponent<Animator>();
+            Child<MeshRenderer>("Blade", fan.transform);
+            fan.AddComponent<PropFan>().mPosition = position;
+        }
+
+        GameObject light = Make("Light", props, new Vector3(-kLaneX - 2, 3, 0));
+        Child<MeshRenderer>("On", light.transform);
+        light.AddComponent<PropLight>();
+
+        Make("BackgroundSaw", props, new Vector3(-8, 4, 0)).AddComponent<PropBackgroundSaw>().mIsClockwise = true;
+
+        // Wheels under the belt: the wheel under each arm turns slowly; the rest spin with the left belt.
+        GameObject wheels = Make("Wheels", props, new Vector3(0, kUnderside / 2, 0));
+        foreach (string arm in new[] { "Arm1", "Arm2" }) Child<MeshRenderer>("Wheel", Make(arm, wheels.transform).transform);
+        wheels.AddComponent<TreadmillVisWheels>();
     }
 }

@@ -20,21 +20,52 @@ public class                            PropLight                       : MonoBe
     private GameObject                  mVisOn;
     private TreadmillPattern.Dir        mLeftDir;
     private TreadmillPattern.Dir        mRightDir;
+    private Treadmill                   mTreadmill;
 
     private void                        Awake                       ()
     {
+        mVisOn = transform.Find("On").gameObject;
+        mTreadmill = FindObjectOfType<Treadmill>();
+        mTreadmill.HandleLeftDir += OnLeftDir;
+        mTreadmill.HandleRightDir += OnRightDir;
     }
     /// <summary>
-    /// Evaluate combines both sides' Diff flags; it should run only after both directions have
-    /// arrived.
+    /// Evaluate combines both sides' Diff flags once both directions have arrived: switching goes
+    /// on when either side changed and off when neither did.
     /// </summary>
     private void                        Evaluate                    ()
     {
+        if (mIsLeftDirUpdated && mIsRightDirUpdated)
+        {
+            mIsLeftDirUpdated = false;
+            mIsRightDirUpdated = false;
+            mIsSwitching = mIsLeftDirDiff || mIsRightDirDiff;
+        }
+    }
+    private void                        OnDestroy                   ()
+    {
+        mTreadmill.HandleLeftDir -= OnLeftDir;
+        mTreadmill.HandleRightDir -= OnRightDir;
     }
     private void                        OnRightDir                  (TreadmillPattern.Dir inT)
     {
+        mIsRightDirDiff = inT != mRightDir;
+        mIsRightDirUpdated = true;
+        mRightDir = inT;
+        Evaluate();
     }
     private void                        OnLeftDir                   (TreadmillPattern.Dir inT)
     {
+        mIsLeftDirDiff = inT != mLeftDir;
+        mIsLeftDirUpdated = true;
+        mLeftDir = inT;
+        Evaluate();
+    }
+    /// <summary>
+    /// While switching, mVisOn is on for kTime seconds and off for the next kTime.
+    /// </summary>
+    private void                        Update                      ()
+    {
+        mVisOn.SetActive(mIsSwitching && Mathf.Repeat(Time.time, 2.0f * kTime) < kTime);
     }
 }

@@ -11,8 +11,10 @@ public class                            SawVis                          : MonoBe
 
     private void                        Awake                       ()
     {
+        mBladeTrans = transform.Find("Blade");
     }
     private void                        Update                      ()
     {
+        mBladeTrans.Rotate(Vector3.forward * kRate * Time.deltaTime);
     }
 }

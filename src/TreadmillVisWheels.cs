@@ -5,6 +5,7 @@ public class TreadmillVisWheels : MonoBehaviour
 
     private TreadmillPattern.Dir mDir = TreadmillPattern.Dir.kForward;
     private Transform[] mWheelTransforms;
+    private Treadmill mTreadmill;
 
 	// Use this for initialization
 	void Awake () 
@@ -12,7 +13,15 @@ public class TreadmillVisWheels : MonoBehaviour
         // GetComponentsInChildren also returns this object's own Transform, so the root is rotated
         // in Update too.
         mWheelTransforms = gameObject.GetComponentsInChildren<Transform>();
+        // The wheels follow the left side's belt direction.
+        mTreadmill = FindObjectOfType<Treadmill>();
+        mTreadmill.HandleLeftDir += OnDir;
 	}
+
+    void OnDestroy()
+    {
+        mTreadmill.HandleLeftDir -= OnDir;
+    }
 	
     void OnStart()
     {
