@@ -317,7 +317,7 @@ namespace UnityEngine
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     bool isEngineField = f.DeclaringType.Assembly == typeof(Engine).Assembly;
-                    if (typeof(Delegate).IsAssignableFrom(f.FieldType) || f.IsNotSerialized) continue;
+                    if (typeof(Delegate).IsAssignableFrom(f.FieldType) || f.IsDefined(typeof(NonSerializedAttribute))) continue;
                     if (isEngineField ? (!isEngine && f.DeclaringType != typeof(Behaviour)) : !(f.IsPublic || f.IsDefined(typeof(SerializeField))))
                         continue;
                     if (f.DeclaringType == typeof(MonoBehaviour)) continue;
