@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Button hook with an empty handler; presses have no effect.
+/// Shows more apps when the button fires.
 /// </summary>
 [RequireComponent ( typeof ( NoButton ) ) ]
 public class NoButtonMoreGames : MonoBehaviour 
@@ -16,5 +16,6 @@ public class NoButtonMoreGames : MonoBehaviour
 
 	void OnButton ()
 	{
+		NoUrl.ShowMoreApps();
 	}
 }

@@ -40,6 +40,21 @@ public class NoChartboost : MonoBehaviour
 	void Awake ()
 	{
 		sInstance = this;
+
+		Chartboost.didCacheInterstitial += OnInterstitialCached;
+		Chartboost.didFailToCacheInterstitial += OnInterstitialCacheFailed;
+		Chartboost.didFinishInterstitial += OnInterstitialFinished;
+		Chartboost.didCompleteRewardedVideo += OnRewardVideoCompleted;
+
+		CacheInterstitial ();
+	}
+
+	void OnDestroy ()
+	{
+		Chartboost.didCacheInterstitial -= OnInterstitialCached;
+		Chartboost.didFailToCacheInterstitial -= OnInterstitialCacheFailed;
+		Chartboost.didFinishInterstitial -= OnInterstitialFinished;
+		Chartboost.didCompleteRewardedVideo -= OnRewardVideoCompleted;
 	}
 
 	void OnInterstitialCached ( string inLocation )
@@ -101,6 +116,11 @@ public class NoChartboost : MonoBehaviour
 	// //////////////////////////////////////////////////////////////// //
 	// SHORTCUT
 	// //////////////////////////////////////////////////////////////// //
+
+	void CacheInterstitial ()
+	{
+		Chartboost.cacheInterstitial ( CBLocation.locationFromName ( mLocation ) );
+	}
 
 	public void ShowInterstitial ()
 	{

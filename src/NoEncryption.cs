@@ -56,6 +56,7 @@ public class NoEncryption {
                     }
                 }
 
+                PlayerPrefs.SetString(key, intArray.ToString<int>("|", x => x.ToString()));
                 break;
         }
     }

@@ -18,9 +18,18 @@ public class NoReview :MonoBehaviour{
     public event OnReviewAction HandleShowReview;
     public event OnReviewAction HandleHideReview;
 
+    /// <summary>
+    /// Runs once, since the object switches itself off here: counts this launch and shows the
+    /// review once mApplicationLaunchCount launches are reached, until it has been reviewed.
+    /// </summary>
     private void Awake() {
         gameObject.SetActiveRecursively(false);
         mLaunchCountStat.HandleSaveStat += NoCore.EmptyOnInt;
+        mAcceptButton.HandleButtonTriggered += OnAcceptHit;
+        mDeclineButton.HandleButtonTriggered += OnDeclineHit;
+
+        mLaunchCountStat.SetStat(mLaunchCountStat.value + 1, true);
+        if(mLaunchCountStat.value >= mApplicationLaunchCount && mIsReviewedStat.value == false) Show();
     }
 
     private void Hide(bool inIsBroadcast) {

@@ -35,6 +35,9 @@ public class NoScreenSpaceCamera : MonoBehaviour{
     private void Awake() {
         sInstance = this;
         mTransform = transform;
+        mFingerIds = new List<int>();
+        mLastTouchIds = new List<int>();
+        mInputMode = Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer ? InputMode.kTouch : InputMode.kMouse;
         SetBounds();
     }
 
@@ -69,6 +72,37 @@ public class NoScreenSpaceCamera : MonoBehaviour{
         }
     }
 
+    /// <summary>
+    /// Raises down, position while held, and up for the mouse button or each finger, with the
+    /// pointer in viewport units on x and z.
+    /// </summary>
     private void Update() {
+        if(mInputMode == InputMode.kMouse) {
+            Vector3 pos = ToViewport(Input.mousePosition);
+            if(Input.GetMouseButtonDown(0) && HandleInputDown != null) HandleInputDown(pos, 0);
+            if(Input.GetMouseButton(0) && HandleInputPosition != null) HandleInputPosition(pos, 0);
+            if(Input.GetMouseButtonUp(0) && HandleInputUp != null) HandleInputUp(pos, 0);
+            return;
+        }
+
+        mLastTouchIds.Clear();
+        mLastTouchIds.AddRange(mFingerIds);
+        mFingerIds.Clear();
+
+        foreach(Touch touch in Input.touches) {
+            Vector3 pos = ToViewport(touch.position);
+            if(touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) {
+                if(HandleInputUp != null) HandleInputUp(pos, touch.fingerId);
+            } else {
+                mFingerIds.Add(touch.fingerId);
+                if(!mLastTouchIds.Contains(touch.fingerId) && HandleInputDown != null) HandleInputDown(pos, touch.fingerId);
+                if(HandleInputPosition != null) HandleInputPosition(pos, touch.fingerId);
+            }
+        }
+    }
+
+    private Vector3 ToViewport(Vector3 inScreenPos) {
+        Vector3 viewport = mCamera.ScreenToViewportPoint(inScreenPos);
+        return new Vector3(viewport.x, 0.0f, viewport.y);
     }
 }

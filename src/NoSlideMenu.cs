@@ -23,6 +23,7 @@ public class NoSlideMenu : MonoBehaviour{
     }
 
     private void Start() {
+        if(HandleSettings != null) HandleSettings(this);
     }
 
     //Interface

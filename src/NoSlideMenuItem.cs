@@ -12,9 +12,28 @@ public class NoSlideMenuItem : MonoBehaviour{
     private int mItemCount;
     private int mCurrentIndex;
     private NoScreenSpace mNoScreenSpace;
+    private NoSlideMenu mMenu;
 
     private void Awake() {
         mNoScreenSpace = gameObject.GetComponent<NoScreenSpace>();
+
+        foreach(NoSlideMenu menu in FindObjectsOfType<NoSlideMenu>()) {
+            if(menu.mMenuName == mMenuName) mMenu = menu;
+        }
+
+        mMenu.HandleSettings += OnSlideMenuSettings;
+        mMenu.HandleMenuOff += OnSlideMenuOff;
+        mMenu.HandleMenuOn += OnSlideMenuOn;
+        mMenu.HandleSlideLeft += OnSlideMenuLeft;
+        mMenu.HandleSlideRight += OnSlideMenuRight;
+    }
+
+    private void OnDestroy() {
+        mMenu.HandleSettings -= OnSlideMenuSettings;
+        mMenu.HandleMenuOff -= OnSlideMenuOff;
+        mMenu.HandleMenuOn -= OnSlideMenuOn;
+        mMenu.HandleSlideLeft -= OnSlideMenuLeft;
+        mMenu.HandleSlideRight -= OnSlideMenuRight;
     }
 
     private void OnSlideMenuSettings(NoSlideMenu inSlideMenu) {

@@ -16,6 +16,10 @@ public class NoStatInt :MonoBehaviour{
     public event OnStatChanged HandleStatChanged;
     public event OnStatChanged HandleSaveStat;
 
+    public int value {
+        get { return mInt; }
+    }
+
     private void Awake() {
         mInt = PlayerPrefs.GetInt(mKey, mInitialInt);
     }
@@ -25,6 +29,7 @@ public class NoStatInt :MonoBehaviour{
     }
 
     public void OverrideInitial(int inInitial) {
+        mInitialInt = inInitial;
     }
 
     private void OnDestroy() {
