@@ -40,7 +40,7 @@ public static class Program
                 Engine.Step(arg == null ? 1 : int.Parse(arg));
                 return null;
             case "wait":
-                Engine.Step(Mathf.RoundToInt(float.Parse(arg ?? "1", CultureInfo.InvariantCulture) / Engine.kFrameTime));
+                Engine.Step((int)Math.Round(float.Parse(arg ?? "1", CultureInfo.InvariantCulture) / Engine.kFrameTime));
                 return null;
             case "tap":
                 Input.SetMouse(0, true, new Vector3(Screen.width / 2, Screen.height / 2, 0));

@@ -13,17 +13,15 @@ namespace UnityEngine
     {
         public Color color = Color.white;
         public int renderQueue = 2000;
-        public Vector2 mainTextureOffset;
         private readonly Dictionary<string, float> mFloats = new Dictionary<string, float>();
         public Material() { }
         public Material(Material source)
         {
-            color = source.color; renderQueue = source.renderQueue; mainTextureOffset = source.mainTextureOffset;
+            color = source.color; renderQueue = source.renderQueue;
             foreach (var p in source.mFloats) mFloats[p.Key] = p.Value;
         }
         public void SetFloat(string name, float value) => mFloats[name] = value;
         public float GetFloat(string name) => mFloats.TryGetValue(name, out float v) ? v : 0;
-        public void SetColor(string name, Color value) { if (name == "_Color") color = value; }
     }
 
     public class Renderer : Component
@@ -83,7 +81,6 @@ namespace UnityEngine
         public bool orthographic;
         public float orthographicSize = 5;
         public float nearClipPlane = 0.3f;
-        public static Camera main => Object.FindObjectOfType<Camera>();
         public Vector3 ScreenToViewportPoint(Vector3 p) => new Vector3(p.x / Screen.width, p.y / Screen.height, p.z);
     }
 
@@ -114,8 +111,6 @@ namespace UnityEngine
             mStateTime = 0;
             mEventSent = false;
         }
-        public void CrossFade(string state, float duration) => Play(state);
-        public void SetTrigger(string name) => Play(name);
 
         internal void Tick(float dt)
         {
@@ -137,7 +132,6 @@ namespace UnityEngine
         public Vector3 lastPlayPosition { get; private set; }
         public void Play() { isPlaying = true; ++playCount; lastPlayPosition = transform.position; }
         public void Stop() { isPlaying = false; }
-        public void Emit(int count) => Play();
     }
 
     public class AudioClip : Object { }
@@ -145,16 +139,12 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public float volume = 1;
-        public float pitch = 1;
         public bool loop;
         public AudioClip clip;
         public bool isPlaying { get; private set; }
         public int playCount { get; private set; }
         public void Play() { isPlaying = true; ++playCount; }
         public void Stop() { isPlaying = false; }
-        public void Pause() { isPlaying = false; }
-        public void PlayOneShot(AudioClip c) { ++playCount; }
-        public void PlayOneShot(AudioClip c, float volumeScale) { ++playCount; }
     }
 
     public static class Gizmos

@@ -24,7 +24,6 @@ namespace UnityEngine
         public override bool Equals(object o) => o is Object other ? this == other : o is null && IsNull(this);
         public override int GetHashCode() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
         public override string ToString() => name + " (" + GetType().Name + ")";
-        public int GetInstanceID() => GetHashCode();
 
         public static Object Instantiate(Object original) => Engine.Clone(original);
         public static T Instantiate<T>(T original) where T : Object => (T)Engine.Clone(original);
@@ -134,16 +133,12 @@ namespace UnityEngine
         public GameObject gameObject => mGameObject;
         public Transform transform => mGameObject.transform;
         public override string name { get => mGameObject.name; set => mGameObject.name = value; }
-        public string tag { get => mGameObject.tag; set => mGameObject.tag = value; }
         public T GetComponent<T>() => mGameObject.GetComponent<T>();
-        public Component GetComponent(Type type) => mGameObject.GetComponent(type);
         public T[] GetComponents<T>() => mGameObject.GetComponents<T>();
-        public T GetComponentInChildren<T>() => mGameObject.GetComponentInChildren<T>();
-        public T[] GetComponentsInChildren<T>() => mGameObject.GetComponentsInChildren<T>();
-        public T[] GetComponentsInChildren<T>(bool includeInactive) => mGameObject.GetComponentsInChildren<T>(includeInactive);
         public void SendMessage(string methodName) => mGameObject.SendMessage(methodName);
         public void SendMessage(string methodName, object value) => mGameObject.SendMessage(methodName, value);
-        public void SendMessage(string methodName, object value, SendMessageOptions options) => mGameObject.SendMessage(methodName, value, options);
+        public T[] GetComponentsInChildren<T>() => mGameObject.GetComponentsInChildren<T>();
+        public T[] GetComponentsInChildren<T>(bool includeInactive) => mGameObject.GetComponentsInChildren<T>(includeInactive);
 
         /// <summary>Called on a copy made by Instantiate, after its fields were copied.</summary>
         internal virtual void OnCloned() { }
@@ -175,12 +170,7 @@ namespace UnityEngine
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartRoutine(this, routine);
         public Coroutine StartCoroutine(string methodName) => StartCoroutine((IEnumerator)Engine.Find(GetType(), methodName, 0).Invoke(this, null));
         public void StopCoroutine(Coroutine routine) { if (routine != null) routine.mRoutine.mDone = true; }
-        public void StopAllCoroutines() { foreach (Engine.Routine r in mRoutines) r.mDone = true; }
         public void Invoke(string methodName, float time) => mInvokes.Add(new KeyValuePair<string, float>(methodName, Time.time + time));
-        public void CancelInvoke() => mInvokes.Clear();
-        public void CancelInvoke(string methodName) => mInvokes.RemoveAll(i => i.Key == methodName);
-        public bool IsInvoking(string methodName) => mInvokes.Any(i => i.Key == methodName);
-        public static void print(object message) => Debug.Log(message);
     }
 
     public class Transform : Component, IEnumerable
@@ -197,15 +187,13 @@ namespace UnityEngine
         [Obsolete] public int GetChildCount() => mChildren.Count;
         public Transform GetChild(int index) => mChildren[index];
         public IEnumerator GetEnumerator() => mChildren.ToList().GetEnumerator();
-        public int GetSiblingIndex() => mParent == null ? 0 : mParent.mChildren.IndexOf(this);
         public void SetSiblingIndex(int index)
         {
             if (mParent == null) return;
             mParent.mChildren.Remove(this);
-            mParent.mChildren.Insert(Mathf.Clamp(index, 0, mParent.mChildren.Count), this);
+            mParent.mChildren.Insert(Math.Clamp(index, 0, mParent.mChildren.Count), this);
         }
 
-        public void SetParent(Transform p) => SetParent(p, true);
         public void SetParent(Transform p, bool worldPositionStays)
         {
             Vector3 pos = position; Quaternion rot = rotation; Vector3 scale = lossyScale;
@@ -254,7 +242,6 @@ namespace UnityEngine
             set => localRotation = mParent == null ? value : Quaternion.Inverse(mParent.rotation) * value;
         }
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-        public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
         public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
         public Vector3 right { get => rotation * Vector3.right; set => rotation = Quaternion.FromToRotation(Vector3.right, value); }
         public Vector3 up { get => rotation * Vector3.up; set => rotation = Quaternion.FromToRotation(Vector3.up, value); }
@@ -265,10 +252,7 @@ namespace UnityEngine
             Vector3 local = Quaternion.Inverse(rotation) * (p - position), s = lossyScale;
             return new Vector3(local.x / s.x, local.y / s.y, local.z / s.z);
         }
-        public Vector3 TransformDirection(Vector3 d) => rotation * d;
 
-        public void Translate(Vector3 v) => Translate(v, Space.Self);
-        public void Translate(Vector3 v, Space space) => position += space == Space.Self ? rotation * v : v;
         public void Rotate(Vector3 eulers) => Rotate(eulers, Space.Self);
         public void Rotate(Vector3 eulers, Space space)
         {
@@ -277,7 +261,6 @@ namespace UnityEngine
             else rotation = q * rotation;
         }
         public void Rotate(Vector3 axis, float angle) => localRotation = localRotation * Quaternion.AngleAxis(angle, axis);
-        public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
     }
 
     public class YieldInstruction { }

@@ -11,12 +11,8 @@ namespace UnityEngine
     {
         public Vector3 velocity;
         public float drag;
-        public float mass = 1;
         public bool useGravity = true;
         public bool isKinematic;
-        public Vector3 position { get => transform.position; set => transform.position = value; }
-        public void AddForce(Vector3 force) => velocity += force / mass * Time.fixedDeltaTime;
-        public void MovePosition(Vector3 p) => transform.position = p;
     }
 
     public class Collider : Component
@@ -149,11 +145,8 @@ namespace UnityEngine
             if (Usable(pair.a) && Usable(pair.b)) pair.b.gameObject.SendMessage(message, pair.a, SendMessageOptions.DontRequireReceiver);
         }
 
-        public static bool Raycast(Vector3 origin, Vector3 direction) => Raycast(origin, direction, out _, Mathf.Infinity, DefaultRaycastLayers);
         public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) => Raycast(origin, direction, out _, maxDistance, DefaultRaycastLayers);
         public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask) => Raycast(origin, direction, out _, maxDistance, layerMask);
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit) => Raycast(origin, direction, out hit, Mathf.Infinity, DefaultRaycastLayers);
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance) => Raycast(origin, direction, out hit, maxDistance, DefaultRaycastLayers);
 
         /// <summary>The nearest collider on the mask whose bounds the ray enters within maxDistance.</summary>
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance, int layerMask)

@@ -15,25 +15,19 @@ namespace UnityEngine
         internal static float sTime, sUnscaledTime, sLevelLoadTime;
         public static float timeScale = 1;
         public static float fixedDeltaTime = Engine.kFrameTime;
-        public static int frameCount { get; private set; }
         public static float time => sTime;
         public static float deltaTime => sInFixed ? fixedDeltaTime : Engine.kFrameTime * timeScale;
         public static float unscaledDeltaTime => Engine.kFrameTime;
-        public static float unscaledTime => sUnscaledTime;
-        public static float realtimeSinceStartup => sUnscaledTime;
-        public static float timeSinceLevelLoad => sTime - sLevelLoadTime;
 
         internal static void Reset()
         {
             sTime = sUnscaledTime = sLevelLoadTime = 0;
             timeScale = 1;
-            frameCount = 0;
             sInFixed = false;
         }
 
         internal static void BeginFrame()
         {
-            ++frameCount;
             sTime += Engine.kFrameTime * timeScale;
             sUnscaledTime += Engine.kFrameTime;
         }
@@ -66,8 +60,6 @@ namespace UnityEngine
         public static Vector3 mousePosition { get; private set; }
         public static Vector3 acceleration { get; set; }
         public static Touch[] touches { get; private set; } = new Touch[0];
-        public static int touchCount => touches.Length;
-        public static Touch GetTouch(int index) => touches[index];
 
         public static bool GetKey(KeyCode key) => sNow.Contains(key);
         public static bool GetKeyDown(KeyCode key) => sNow.Contains(key) && !sLast.Contains(key);
@@ -134,7 +126,6 @@ namespace UnityEngine
         public static void SetString(string key, string value) => sValues[key] = ('s', value ?? "");
         public static bool HasKey(string key) => sValues.ContainsKey(key);
         public static void DeleteKey(string key) => sValues.Remove(key);
-        public static void DeleteAll() => sValues.Clear();
     }
 
     public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
@@ -158,7 +149,6 @@ namespace UnityEngine
         public static void OpenURL(string url) => Debug.Print("OpenURL: " + url);
         /// <summary>The level loads at the end of the frame, as in Unity.</summary>
         [Obsolete] public static void LoadLevel(string name) => Engine.RequestLevel(name);
-        public static void Quit() => Engine.Quit();
     }
 
     /// <summary>Each log call prints one line to standard output and is kept in Lines.</summary>
@@ -176,7 +166,6 @@ namespace UnityEngine
         public static void Log(object message) => Print("" + message);
         public static void LogWarning(object message) => Print("Warning: " + message);
         public static void LogError(object message) => Print("Error: " + message);
-        public static void LogException(Exception e) => Print("Exception: " + e.Message);
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { sLastLine = (start, end, color); }
         public static void DrawLine(Vector3 start, Vector3 end) => DrawLine(start, end, Color.white);
         public static (Vector3 start, Vector3 end, Color color) sLastLine;
@@ -199,7 +188,6 @@ namespace UnityEngine
     {
         private static readonly string[] sNames = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
         public static int NameToLayer(string name) => Array.IndexOf(sNames, name);
-        public static int GetMask(params string[] names) => names.Sum(n => 1 << NameToLayer(n));
     }
 
     /// <summary>There are no assets: every load answers null, as Unity does for a missing path.</summary>

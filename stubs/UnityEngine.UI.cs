@@ -11,8 +11,6 @@ namespace UnityEngine.Events
     {
         private readonly List<UnityAction> mListeners = new List<UnityAction>();
         public void AddListener(UnityAction call) => mListeners.Add(call);
-        public void RemoveListener(UnityAction call) => mListeners.Remove(call);
-        public void RemoveAllListeners() => mListeners.Clear();
         public void Invoke() { foreach (UnityAction a in mListeners.ToArray()) a(); }
     }
 }
