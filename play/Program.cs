@@ -108,10 +108,10 @@ public static class Program
         Vector3 p = player.transform.position;
         // Cells along the belt's top from the far end (+z) to the near end (-z), one unit each.
         int Cell(Vector3 at) => Mathf.FloorToInt(Scene.kBeltHalf - at.z + 0.5f);
+        Actor[] obstacles = Object.FindObjectsOfType<Actor>().Where(o => o.GetComponent<Player>() == null && o.transform.position.y > -1).ToArray();
         string Lane(float x) => string.Concat(Enumerable.Range(0, 9).Select(i =>
         {
-            Actor a = Object.FindObjectsOfType<Actor>().FirstOrDefault(o => o.GetComponent<Player>() == null
-                && Mathf.Abs(o.transform.position.x - x) < 0.5f && o.transform.position.y > -1 && Cell(o.transform.position) == i);
+            Actor a = obstacles.FirstOrDefault(o => Mathf.Abs(o.transform.position.x - x) < 0.5f && Cell(o.transform.position) == i);
             bool here = Mathf.Abs(p.x - x) < 0.5f && Cell(p) == i;
             return a != null ? a.mName.Substring(0, 1) : here ? (p.y > 0.2f ? "^" : "@") : ".";
         }));

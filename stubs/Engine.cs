@@ -176,7 +176,7 @@ namespace UnityEngine
                 System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
                 throw;
             }
-            if (result is IEnumerator routine && name != "StartCoroutine") StartRoutine(target, routine);
+            if (result is IEnumerator routine) StartRoutine(target, routine);
             return true;
         }
 
@@ -220,7 +220,7 @@ namespace UnityEngine
                     }
                 }
             }
-            Physics.Forget(g);
+            Physics.Forget();
         }
 
         // ------------------------------------------------------------------ destroy
@@ -243,8 +243,8 @@ namespace UnityEngine
                     foreach (Component c in go.mComponents.ToArray()) DestroyComponent(c, active && go.activeInHierarchy);
                     go.mDestroyed = true;
                     sObjects.Remove(go);
-                    Physics.Forget(go);
                 }
+                Physics.Forget();
                 g.transform.parent?.mChildren.Remove(g.transform);
             }
             else if (o is Component c)
@@ -363,7 +363,7 @@ namespace UnityEngine
             return new Coroutine { mRoutine = r };
         }
 
-        /// <summary>Runs a routine to its next wait; false once it has finished.</summary>
+        /// <summary>Runs a routine to its next wait, or marks it done once it has finished.</summary>
         private static void Advance(Routine r)
         {
             while (!r.mDone)

@@ -168,7 +168,6 @@ namespace UnityEngine
         internal readonly List<KeyValuePair<string, float>> mInvokes = new List<KeyValuePair<string, float>>();
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartRoutine(this, routine);
-        public Coroutine StartCoroutine(string methodName) => StartCoroutine((IEnumerator)Engine.Find(GetType(), methodName, 0).Invoke(this, null));
         public void StopCoroutine(Coroutine routine) { if (routine != null) routine.mRoutine.mDone = true; }
         public void Invoke(string methodName, float time) => mInvokes.Add(new KeyValuePair<string, float>(methodName, Time.time + time));
     }

@@ -77,7 +77,7 @@ namespace UnityEngine
         internal static void Reset() { sTouching.Clear(); gravity = new Vector3(0, -9.81f, 0); }
 
         /// <summary>Drops the trigger contacts of an object that was deactivated or destroyed; no exit is sent.</summary>
-        internal static void Forget(GameObject g) =>
+        internal static void Forget() =>
             sTouching.RemoveWhere(p => !Usable(p.Item1) || !Usable(p.Item2));
 
         private static bool Usable(Collider c) => c && c.enabled && c.gameObject.activeInHierarchy;
