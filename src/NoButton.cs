@@ -125,6 +125,7 @@ public partial class NoButton : MonoBehaviour
 			// Override
 			if ( mIsToggle )
 			{
+				mIsToggleOn = mIsToggleOnStart;
 				mOnToggleDisplay.SetToggle ( mIsToggleOnStart );
 				mOffToggleDisplay.SetToggle ( ! mIsToggleOnStart );
 			}
@@ -235,6 +236,9 @@ public partial class NoButton : MonoBehaviour
 
 	private void OnNoScreenSpaceInputUpDown ( Vector3 inVector3, int inId )
 	{
+		// The world point on the view plane, taken into the button's own unit square on x and z.
+		inVector3 = mTransform.InverseTransformPoint ( inVector3 ) + new Vector3 ( 0.5f, 0.0f, 0.5f );
+
 		if ( mMode != DisplayMode.kOff )
 		{
 			// Coordinates are local to the button, 0 up to but not including 1 on x and z, so
@@ -317,6 +321,8 @@ public partial class NoButton : MonoBehaviour
 	
 	void OnNoScreenSpaceInputPosition ( Vector3 inVector3, int inId )
 	{
+		inVector3 = mTransform.InverseTransformPoint ( inVector3 ) + new Vector3 ( 0.5f, 0.0f, 0.5f );
+
 		// UpdateDisplay and stuffs
 		if ( mMode == DisplayMode.kOn )
 		{	
@@ -379,6 +385,11 @@ public partial class NoButton : MonoBehaviour
 	{
 		mMode = inMode;
 		UpdateDisplay();
+
+		if ( HandleModeChanged != null )
+		{
+			HandleModeChanged ( inMode );
+		}
 	}
 
 	public void SetToggle ( bool inIsOn )
@@ -467,14 +478,15 @@ public partial class NoButton : MonoBehaviour
 
 			mDisabledDisplay.SetRenderersOff();
 
+			// A toggle button shows its on or its off display by its state.
 			if ( mOnDisplay )
 			{
-				mOnDisplay.SetRenderersOn();
+				mOnDisplay.SetToggle ( ! mIsToggle || mIsToggleOn );
 			}
 			
 			if ( mOffDisplay )
 			{
-				mOffDisplay.SetRenderersOff();
+				mOffDisplay.SetToggle ( mIsToggle && ! mIsToggleOn );
 			}
 			
 			break;

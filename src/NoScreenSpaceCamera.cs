@@ -74,11 +74,11 @@ public class NoScreenSpaceCamera : MonoBehaviour{
 
     /// <summary>
     /// Raises down, position while held, and up for the mouse button or each finger, with the
-    /// pointer in viewport units on x and z.
+    /// pointer as a world point on the camera's view plane.
     /// </summary>
     private void Update() {
         if(mInputMode == InputMode.kMouse) {
-            Vector3 pos = ToViewport(Input.mousePosition);
+            Vector3 pos = ToViewPlane(Input.mousePosition);
             if(Input.GetMouseButtonDown(0) && HandleInputDown != null) HandleInputDown(pos, 0);
             if(Input.GetMouseButton(0) && HandleInputPosition != null) HandleInputPosition(pos, 0);
             if(Input.GetMouseButtonUp(0) && HandleInputUp != null) HandleInputUp(pos, 0);
@@ -90,7 +90,7 @@ public class NoScreenSpaceCamera : MonoBehaviour{
         mFingerIds.Clear();
 
         foreach(Touch touch in Input.touches) {
-            Vector3 pos = ToViewport(touch.position);
+            Vector3 pos = ToViewPlane(touch.position);
             if(touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) {
                 if(HandleInputUp != null) HandleInputUp(pos, touch.fingerId);
             } else {
@@ -101,8 +101,8 @@ public class NoScreenSpaceCamera : MonoBehaviour{
         }
     }
 
-    private Vector3 ToViewport(Vector3 inScreenPos) {
+    private Vector3 ToViewPlane(Vector3 inScreenPos) {
         Vector3 viewport = mCamera.ScreenToViewportPoint(inScreenPos);
-        return new Vector3(viewport.x, 0.0f, viewport.y);
+        return mTransform.position + mTransform.right * ((viewport.x - 0.5f) * mWidth) + mTransform.up * ((viewport.y - 0.5f) * mHeight);
     }
 }

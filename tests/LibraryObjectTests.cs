@@ -216,15 +216,16 @@ public class LibraryObjectTests : LibraryTest
     [Theory]
     [InlineData(null, 0)]
     [InlineData("Android", 3)]
-    public void ScreenSpaceCameraReportsMouseOrTouchInViewportUnits(string platform, int id)
+    public void ScreenSpaceCameraReportsMouseOrTouchOnItsViewPlane(string platform, int id)
     {
         Platform(platform);
         NoScreenSpace space = null;
         Build(() => { ScreenCamera(); space = Go("Space").AddComponent<NoScreenSpace>(); });
         NoScreenSpaceCamera cam = NoScreenSpaceCamera.sInstance;
         Assert.Same(cam, space.mCamera);
+        (cam.transform.position, cam.transform.rotation) = (V(1.25f, 10, 0), Quaternion.Euler(90, 0, 0));
         var heard = new List<string>();
-        NoScreenSpaceCamera.OnVector3Int Hear(string e) => (v, i) => heard.Add($"{e} {v.x} {v.z} {i}");
+        NoScreenSpaceCamera.OnVector3Int Hear(string e) => (v, i) => heard.Add($"{e} {v} {i}");
         cam.HandleInputDown += Hear("down");
         cam.HandleInputPosition += Hear("at");
         cam.HandleInputUp += Hear("up");

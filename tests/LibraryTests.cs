@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
@@ -106,36 +107,52 @@ public class LibraryTests : LibraryTest
     }
 
     [Fact]
-    public void ScreenClickPressesAButtonOnlyInsideTheScreenAndNotWhenOff()
+    public void ScreenPressFiresOnlyTheButtonUnderItAndNoneWhenOff()
     {
-        Build(() => { ScreenCamera(); Go("NoMetrics").AddComponent<NoMetrics>(); });
-        NoButton button = MakeButton();
-        button.mIsClickOnDown = true;
-        int count = 0;
-        button.HandleButtonTriggered += () => ++count;
+        Build(() =>
+        {
+            Transform cam = ScreenCamera().transform;
+            (cam.position, cam.rotation) = (new Vector3(0, 10, 0), Quaternion.Euler(90, 0, 0));
+            Go("NoMetrics").AddComponent<NoMetrics>();
+        });
+        NoButton left = MakeButton("Left"), right = MakeButton("Right");
+        var fired = new List<string>();
+        foreach (NoButton b in new[] { left, right })
+        {
+            b.mIsClickOnDown = true;
+            b.transform.localScale = new Vector3(2, 1, 2);
+            b.HandleButtonTriggeredRef += n => fired.Add(n.name);
+        }
+        (left.transform.position, right.transform.position) = (new Vector3(-2, 0, 0), new Vector3(2, 0, 0));
+        // The 15 x 10 view seen from above: x 405 lies over the right button, 320 between, 234 over the left.
+        Click(405);
+        Assert.True(On(right.mOverDisplay) && !On(left.mOverDisplay));
         Click(320);
-        Assert.Equal(1, count);
-        Assert.True(On(button.mOverDisplay));
-        Click(700);
-        button.SetMode(NoButton.DisplayMode.kOff);
-        Click(320);
-        Assert.Equal(1, count);
+        Click(234);
+        right.SetMode(NoButton.DisplayMode.kOff);
+        Click(405);
+        Assert.Equal(new[] { "Right", "Left" }, fired);
     }
 
     [Fact]
-    public void ButtonShowsItsModeAndToggleOnItsDisplays()
+    public void ToggleButtonShowsItsStateAndModeOnItsDisplays()
     {
-        NoButton b = MakeButton(add: g => { NoButton n = g.GetComponent<NoButton>(); n.mIsToggle = n.mIsToggleOnStart = true; });
+        NoButton b = MakeButton(add: g => g.GetComponent<NoButton>().mIsToggle = true);
         string Shown() => $"{On(b.mOnDisplay)} {On(b.mOffDisplay)} {On(b.mDisabledDisplay)}";
+        Assert.Equal("False True False", Shown());
+        b.SetToggle(true);
         Assert.Equal("True False False", Shown());
         int count = 0;
         b.HandleButtonTriggered += () => ++count;
         b.TriggerManually();
         Assert.Equal((1, "False True False"), (count, Shown()));
+        var modes = new List<NoButton.DisplayMode>();
+        b.HandleModeChanged += modes.Add;
         b.SetMode(NoButton.DisplayMode.kDisabled);
         Assert.Equal("False False True", Shown());
         b.SetMode(NoButton.DisplayMode.kOff);
         Assert.Equal("False True False", Shown());
+        Assert.Equal(new[] { NoButton.DisplayMode.kDisabled, NoButton.DisplayMode.kOff }, modes);
     }
 
     [Fact]
