@@ -79,11 +79,12 @@ public class NoLinePoint : MonoBehaviour {
         Transform temp = mLine.transform.GetChild(mIndex);
         Transform normalTemp = mLine.transform.GetChild(mIndex);
 
-        Vector3 position;
-        Vector3 vector3 = position = temp.position;
+        // Segment mIndex runs from its waypoint to the next one, the last back to the first.
+        Vector3 position = mLine.transform.GetChild((mIndex + 1) % mLine.transform.GetChildCount()).position;
+        Vector3 vector3 = temp.position;
         Vector3 normalPosition;        
         Vector3 normalVector3 = normalPosition = normalTemp.position;
-        normalPosition = Vector3.Slerp(vector3, position, mDistance);
+        normalPosition = Vector3.Lerp(vector3, position, mDistance);
 
         if(mIsTransformTranslated == true) {
             mTransform.position = normalPosition;
@@ -99,9 +100,9 @@ public class NoLinePoint : MonoBehaviour {
                     normalTemp.GetChild(0).position = position;
                     normalTemp.GetChild(1).position = last.position;
                     if(mIsTransformTranslated == true) {
-                        mTransform.position = normalTemp.GetChild(0).position = Vector3.Slerp(vector3, position, mDistance);
+                        mTransform.position = normalTemp.GetChild(0).position = Vector3.Lerp(vector3, position, mDistance);
                     } else {
-                        mTransform.localPosition = normalTemp.GetChild(0).position = Vector3.Slerp(vector3, position, mDistance);
+                        mTransform.localPosition = normalTemp.GetChild(0).position = Vector3.Lerp(vector3, position, mDistance);
                     }
 
                     if(mIsTransformTranslated == true) {

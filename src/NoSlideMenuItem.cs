@@ -74,13 +74,19 @@ public class NoSlideMenuItem : MonoBehaviour{
         Slide();
     }
 
+    /// <summary>
+    /// Over the transition the item moves in a straight line from where it stands to x =
+    /// (mItemNumber - 1 - mCurrentIndex) * mOffset, keeping y and z.
+    /// </summary>
     private void Slide() {
         // mTime is reset so each slide accumulates from zero.
         mTime = 0.0f;
+        Vector3 from = transform.localPosition;
+        Vector3 to = new Vector3((mItemNumber - 1 - mCurrentIndex) * mOffset, from.y, from.z);
 
         StartCoroutine(NoCore.WaitRepeat(0.001f, Time.deltaTime, mTransitionTime, (float time, float dt)=> {
             mTime += dt;
-            mNoScreenSpace.UpdatePos();
+            mNoScreenSpace.SetPos(Vector3.Lerp(from, to, mTime / mTransitionTime));
         }));
     }
 }

@@ -34,30 +34,40 @@ public class LibraryObjectTests : LibraryTest
     private static Vector3 V(float x, float y, float z = 0) => new Vector3(x, y, z);
 
     [Fact]
-    public void LinePointsFollowTheirLineAndTheMoverWrapsAtItsEnd()
+    public void LinePointsLieBetweenWaypointsAndMoversRepeatByTheirMode()
     {
         NoLine line = null;
-        NoLinePoint still = null, moving = null;
+        NoLinePoint still = null;
+        var movers = new List<NoLinePointMover>();
         Build(() =>
         {
             line = Go("Line").AddComponent<NoLine>();
-            line.SetWayPoints(new[] { V(0, 0), V(10, 0), V(10, 0, 10) });
+            line.SetWayPoints(new[] { V(0, 0), V(4, 0), V(4, 3), V(0, 3) });
             line.solveDistance = true;
-            still = Point(line, 0.6f);
-            moving = Point(line, 0);
-            moving.gameObject.AddComponent<NoLinePointMover>().mVel = 100;
+            still = Point(line, 0.4f);
+            foreach (NoLinePointMover.Repeat repeat in new[] { NoLinePointMover.Repeat.kLoop, NoLinePointMover.Repeat.kHold, NoLinePointMover.Repeat.kStop })
+            {
+                NoLinePointMover m = Point(line, 0).gameObject.AddComponent<NoLinePointMover>();
+                (m.mVel, m.mRepeat) = (100, repeat);
+                movers.Add(m);
+            }
         });
-        int ends = 0;
-        moving.GetComponent<NoLinePointMover>().HandleEndOfLine += () => ++ends;
+        var ends = new int[3];
+        for (int i = 0; i < 3; ++i) { int at = i; movers[i].HandleEndOfLine += () => ++ends[at]; }
         Step(30);
-        Assert.Equal((V(10, 0, 10), V(10, 0, 10)), (still.transform.position, moving.transform.position));
-        line.transform.position = V(0, 5);
+        Assert.Equal(V(4, 1.6f), still.transform.position);
+        Assert.Equal("(2.6, 3.0, 0.0)", movers[0].transform.position.ToString());
+        line.transform.position = V(0, 0, 5);
         Step(25);
-        Assert.Equal(1, ends);
-        Assert.Equal((V(10, 5, 10), V(0, 5)), (still.transform.position, moving.transform.position));
+        Assert.Equal(V(4, 1.6f, 5), still.transform.position);
+        string Where() => string.Join(" ", movers.ConvertAll(m => $"{m.transform.position}{m.enabled}"));
+        Assert.Equal("(0.8, 0.0, 5.0)True (0.0, 0.0, 5.0)True (0.0, 0.0, 5.0)False", Where());
+        Step(50);
+        Assert.Equal(new[] { 2, 1, 1 }, ends);
+        Assert.EndsWith("(0.0, 0.0, 5.0)True (0.0, 0.0, 5.0)False", Where());
         line.Flip();
         Step();
-        Assert.Equal(V(0, 5), still.transform.position);
+        Assert.Equal(V(4, 1.4f, 5), still.transform.position);
     }
 
     [Fact]
@@ -237,37 +247,50 @@ public class LibraryObjectTests : LibraryTest
             Step();
         }
         space.SetPos(V(1, 2, 3));
-        string at = $" 0.25 0.25 {id}";
+        // A quarter of the way across the 15 x 10 view, seen from above.
+        string at = $" (-2.5, 10.0, -2.5) {id}";
         Assert.Equal(new[] { "pos (0.0, 0.0, 0.0)", "down" + at, "at" + at, "at" + at, "up" + at, "pos (1.0, 2.0, 3.0)" }, heard);
     }
 
     [Fact]
-    public void SlideMenuItemsSlideForTheirMenusTransitionTime()
+    public void SlideMenuItemsSlideToTheirPlacesForTheirMenusTransitionTime()
     {
         NoSlideMenu main = null, other = null;
-        NoScreenSpace item = null;
+        var items = new List<NoScreenSpace>();
         Build(() =>
         {
             ScreenCamera();
             (main = Go("Main").AddComponent<NoSlideMenu>()).mMenuName = "main";
             (other = Go("Other").AddComponent<NoSlideMenu>()).mMenuName = "other";
-            main.mTransitionTime = other.mTransitionTime = 0.1f;
-            NoSlideMenuItem i = Go("Item").AddComponent<NoSlideMenuItem>();
-            (i.mMenuName, i.mItemNumber) = ("main", 1);
-            item = i.GetComponent<NoScreenSpace>();
+            (main.mTransitionTime, main.mOffset, main.mItemCount) = (0.1f, 4, 3);
+            other.mTransitionTime = 0.1f;
+            for (int n = 1; n <= 3; ++n)
+            {
+                NoSlideMenuItem i = Go("Item").AddComponent<NoSlideMenuItem>();
+                (i.mMenuName, i.mItemNumber) = ("main", n);
+                i.transform.localPosition = V(0, 1, 2);
+                items.Add(i.GetComponent<NoScreenSpace>());
+            }
         });
         Step();
-        int slides = 0;
-        item.HandleUpdatePos += p => ++slides;
+        var heard = new List<Vector3>();
+        items[1].HandleUpdatePos += heard.Add;
+        string Places() => string.Join(" ", items.ConvertAll(i => i.transform.localPosition.x));
         other.SetMenuOn();
         Step(10);
-        Assert.Equal(0, slides);
+        Assert.Equal(("0 0 0", 0), (Places(), heard.Count));
+        main.SetMenuOff();
+        Step(3);
+        Assert.InRange(heard[^1].x, 0.1f, 3.9f);
+        Assert.Equal((1, 2), (heard[^1].y, heard[^1].z));
+        Step(20);
+        Assert.Equal("0 4 8", Places());
+        int count = heard.Count;
+        Step(10);
+        Assert.Equal(count, heard.Count);
         main.SetMenuOn();
-        Step(10);
-        int count = slides;
-        Assert.True(count > 0);
-        Step(10);
-        Assert.Equal(count, slides);
+        Step(30);
+        Assert.Equal("-8 -4 0", Places());
     }
 
     [Fact]
