@@ -51,7 +51,7 @@ public class NoAchievement : MonoBehaviour
 	void Start ()
 	{
 		// Start assumes NoGameCenter has already set sInstance in its Awake.
-		if ( NoGameCenter.sInstance.IsAuthenticated() )
+		if ( NoGameCenter.sInstance.IsAuthenticated() && mIsAchievedStat.value && ! mIsReportedStat.value )
 		{
 			// Try one more time to make sure
 			ReportAchieved ( 100 );
@@ -68,7 +68,10 @@ public class NoAchievement : MonoBehaviour
 		mIsListeningForAuthenticatoin = false;
 
 		// Try one more time to make sure
-		ReportAchieved ( 100 );
+		if ( mIsAchievedStat.value && ! mIsReportedStat.value )
+		{
+			ReportAchieved ( 100 );
+		}
 	}
 
 	/// <summary>

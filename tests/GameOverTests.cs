@@ -46,12 +46,15 @@ public class GameOverTests : SceneTest
     [Fact]
     public void AchievementIsReportedOnceWhenItsThresholdIsReached()
     {
+        Environment.SetEnvironmentVariable("UNITY_PLATFORM", "IPhonePlayer");
+        Engine.Reset();
         Load();
         Do("tap");
+        Assert.Equal(0, Logged("reported achievement"));
         for (int i = 0; i < 12; ++i) Find<Game>().FireAddPoints(1);
-        Assert.Equal(1, Logged("reported:: score1 :"));
-        Assert.Equal(1, Logged("reported:: score10 :"));
-        Assert.Equal(0, Logged("reported:: score25 :"));
+        Assert.Equal(1, Logged("reported achievement score1 "));
+        Assert.Equal(1, Logged("reported achievement score10 "));
+        Assert.Equal(0, Logged("reported achievement score25 "));
     }
 
     [Fact]

@@ -124,6 +124,26 @@ public class LibraryServiceTests : LibraryTest
     }
 
     [Fact]
+    public void OnlyAnEarnedUnreportedAchievementIsReportedAgainAtSignIn()
+    {
+        Platform("IPhonePlayer");
+        PlayerPrefs.SetInt("NoAchievement_e_Achieved", 1);
+        PlayerPrefs.SetInt("NoAchievement_r_Achieved", 1);
+        PlayerPrefs.SetInt("NoAchievement_r_Reported", 1);
+        Build(() =>
+        {
+            Go("NoGameCenter").AddComponent<NoGameCenter>();
+            foreach (string id in new[] { "e", "r", "u" }) Go(id).AddComponent<NoAchievement>().mID = id;
+        });
+        Step();
+        Assert.Equal(1, Logged("GameCenter: reported achievement"));
+        Once("GameCenter: reported achievement e at 100%");
+        NoAchievement.ReportProgress("u");
+        NoGameCenter.sInstance.Authenticate();
+        Assert.Equal(2, Logged("GameCenter: reported achievement"));
+    }
+
+    [Fact]
     public void FailedAchievementReportClearsItsAchievedFlag()
     {
         PlayerPrefs.SetInt("NoAchievement_a_Achieved", 1);
