@@ -201,15 +201,23 @@ namespace UnityEngine
             if (m.mEnabled && !m.mDestroyed && m.gameObject.activeInHierarchy) Call(m, "OnEnable", null, false);
         }
 
-        internal static void ActiveChanged(GameObject g, bool wasActive)
+        /// <summary>
+        /// Makes a change to an object's active state or parent; then every script whose object
+        /// left the active hierarchy gets OnDisable and its coroutines stop, and every script whose
+        /// object entered it is woken.
+        /// </summary>
+        internal static void ChangeActive(GameObject g, Action change)
         {
-            bool now = g.activeInHierarchy;
-            if (now == wasActive) return;
-            foreach (Transform t in g.transform.SelfAndDescendants())
+            Transform[] tree = g.transform.SelfAndDescendants().ToArray();
+            bool[] was = Array.ConvertAll(tree, t => t.gameObject.activeInHierarchy);
+            change();
+            bool changed = false;
+            for (int i = 0; i < tree.Length; ++i)
             {
-                if (!t.gameObject.mActiveSelf) continue;
-                if (t != g.transform && !t.parent.gameObject.activeInHierarchy && now) continue;
-                foreach (MonoBehaviour m in t.gameObject.mComponents.OfType<MonoBehaviour>().ToArray())
+                bool now = tree[i].gameObject.activeInHierarchy;
+                if (now == was[i]) continue;
+                changed = true;
+                foreach (MonoBehaviour m in tree[i].gameObject.mComponents.OfType<MonoBehaviour>().ToArray())
                 {
                     if (m.mDestroyed) continue;
                     if (now) { if (!sLoading) Wake(m); }
@@ -220,7 +228,7 @@ namespace UnityEngine
                     }
                 }
             }
-            Physics.Forget();
+            if (changed) Physics.Forget();
         }
 
         // ------------------------------------------------------------------ destroy
@@ -278,8 +286,7 @@ namespace UnityEngine
             foreach (var pair in map.Where(p => p.Key is Component && p.Key is not Transform).ToArray())
                 CopyFields((Component)pair.Key, (Component)pair.Value, map);
             foreach (Component c in map.Values.OfType<Component>()) c.OnCloned();
-            copy.mActiveSelf = source.mActiveSelf;
-            if (copy.activeInHierarchy) ActiveChanged(copy, false);
+            ChangeActive(copy, () => copy.mActiveSelf = source.mActiveSelf);
             return original is GameObject ? copy : map[original];
         }
 

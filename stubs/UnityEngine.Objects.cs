@@ -86,16 +86,12 @@ namespace UnityEngine
         public void SetActive(bool value)
         {
             if (mActiveSelf == value) return;
-            bool was = activeInHierarchy;
-            mActiveSelf = value;
-            Engine.ActiveChanged(this, was);
+            Engine.ChangeActive(this, () => mActiveSelf = value);
         }
 
         [Obsolete] public void SetActiveRecursively(bool value)
         {
-            bool was = activeInHierarchy;
-            foreach (Transform t in transform.SelfAndDescendants()) t.gameObject.mActiveSelf = value;
-            Engine.ActiveChanged(this, was);
+            Engine.ChangeActive(this, () => { foreach (Transform t in transform.SelfAndDescendants()) t.gameObject.mActiveSelf = value; });
         }
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
@@ -193,10 +189,9 @@ namespace UnityEngine
             mParent.mChildren.Insert(Math.Clamp(index, 0, mParent.mChildren.Count), this);
         }
 
-        public void SetParent(Transform p, bool worldPositionStays)
+        public void SetParent(Transform p, bool worldPositionStays) => Engine.ChangeActive(gameObject, () =>
         {
             Vector3 pos = position; Quaternion rot = rotation; Vector3 scale = lossyScale;
-            bool was = gameObject.activeInHierarchy;
             mParent?.mChildren.Remove(this);
             mParent = p;
             p?.mChildren.Add(this);
@@ -207,8 +202,7 @@ namespace UnityEngine
                 Vector3 ps = p == null ? Vector3.one : p.lossyScale;
                 localScale = new Vector3(scale.x / ps.x, scale.y / ps.y, scale.z / ps.z);
             }
-            if (was != gameObject.activeInHierarchy) Engine.ActiveChanged(gameObject, was);
-        }
+        });
 
         internal IEnumerable<Transform> SelfAndDescendants()
         {

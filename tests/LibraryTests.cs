@@ -172,6 +172,36 @@ public class LibraryTests : LibraryTest
     }
 
     [Fact]
+    public void BackButtonSwitchedOffHearsNothingAndDropsItsDelayedPressUntilSwitchedOn()
+    {
+        NoToggleActive menu = null;
+        NoButton button = null;
+        Build(() =>
+        {
+            Go("NoGameManager").AddComponent<NoGameManager>();
+            menu = Go("Menu").AddComponent<NoToggleActive>();
+            button = Btn("Back", menu.transform);
+            (button.mIsBackButton, button.mDelay) = (true, 0.1f);
+            button.gameObject.SetActive(false);
+        });
+        int count = 0;
+        button.HandleButtonTriggered += () => ++count;
+        void Escape(int frames = 10) { NoGameManager.sInstance.FireGameMessage(KeyCode.Escape, "up"); Step(frames); }
+        menu.SetActiveOn();
+        Escape();
+        Assert.Equal(1, count);
+        Escape(1);
+        button.gameObject.SetActive(false);
+        Escape();
+        button.gameObject.SetActive(true);
+        Escape();
+        Assert.Equal(2, count);
+        menu.SetActiveOff();
+        Escape();
+        Assert.Equal(2, count);
+    }
+
+    [Fact]
     public void LoadLevelButtonSavesPrefsThenLoadsTheLevelAfterItsDelay()
     {
         Engine.RegisterLevel("Next", () => Go("Marker"));
