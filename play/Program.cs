@@ -113,7 +113,7 @@ public static class Program
         {
             Actor a = obstacles.FirstOrDefault(o => Mathf.Abs(o.transform.position.x - x) < 0.5f && Cell(o.transform.position) == i);
             bool here = Mathf.Abs(p.x - x) < 0.5f && Cell(p) == i;
-            return a != null ? a.mName.Substring(0, 1) : here ? (p.y > 0.2f ? "^" : "@") : ".";
+            return a != null ? (a.mName == "JumpNo" ? "N" : a.mName.Substring(0, 1)) : here ? (p.y > 0.2f ? "^" : "@") : ".";
         }));
         string lane = Mathf.Abs(p.x + Scene.kLaneX) < 0.5f ? "left" : Mathf.Abs(p.x - Scene.kLaneX) < 0.5f ? "right" : "between";
         return hud + $"\nbelt  left [{Lane(-Scene.kLaneX)}]  right [{Lane(Scene.kLaneX)}]  runner {lane} lane, height {p.y:F2}, along {p.z:F2}"

@@ -67,7 +67,10 @@ public static class Scene
         game.AddComponent<GameAds>();
         game.AddComponent<GameReload>();
         foreach (int threshold in new[] { 1, 10, 25, 50, 100 })
-            Child<NoAchievement>("Achieve" + threshold, game.transform).mID = "score" + threshold;
+        {
+            NoAchievement achievement = Child<NoAchievement>("Achieve" + threshold, game.transform);
+            achievement.mID = achievement.mAndroidID = "score" + threshold;
+        }
 
         GameObject camera = Make("Camera", null, new Vector3(6, 4, 0));
         camera.AddComponent<Camera>();

@@ -35,6 +35,7 @@ public class GameOverTests : SceneTest
         GameObject pad = Place("JumpNo", 1, 0);
         pad.GetComponent<ActorPoints>().mPoints = 3;
         Engine.Step();
+        Assert.Contains("right [....N....]", Program.View());
         pad.transform.position = new Vector3(1, 0, -1);
         Engine.Step();
         Assert.Equal("3", Text("Score/ScoreText"));
@@ -43,10 +44,12 @@ public class GameOverTests : SceneTest
         Assert.Equal(3, score);
     }
 
-    [Fact]
-    public void AchievementIsReportedOnceWhenItsThresholdIsReached()
+    [Theory]
+    [InlineData("IPhonePlayer")]
+    [InlineData("Android")]
+    public void AchievementIsReportedOnceByItsIdWhenItsThresholdIsReached(string platform)
     {
-        Environment.SetEnvironmentVariable("UNITY_PLATFORM", "IPhonePlayer");
+        Environment.SetEnvironmentVariable("UNITY_PLATFORM", platform);
         Engine.Reset();
         Load();
         Do("tap");
