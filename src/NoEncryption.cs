@@ -11,12 +11,10 @@ public class NoEncryption {
         int[] intArray;
         switch(type) {
             case "int":
-                // DateTime.Now.Month (1 to 12) picks a key, so the stored bytes change from month
-                // to month. value[0] must be a digit: an empty value throws IndexOutOfRange, and a
-                // leading '-' throws FormatException.
-                intArray = new int[System.Text.Encoding.UTF8.GetBytes(key + keys[System.DateTime.Now.Month] + keys[System.Int32.Parse("" + value[0])]).Length];
+                // One number for each byte of value's text.
+                intArray = new int[System.Text.Encoding.UTF8.GetBytes(value).Length];
                 for(int i = 0; i < intArray.Length; ++i) {
-                    intArray[i] = System.Text.Encoding.UTF8.GetBytes(key + keys[System.DateTime.Now.Month] + keys[System.Int32.Parse("" + value[0])])[i];
+                    intArray[i] = System.Text.Encoding.UTF8.GetBytes(value)[i];
                 }
 
                 for(int i = 0; i < intArray.Length; ++i) {
@@ -26,14 +24,13 @@ public class NoEncryption {
                     }
                 }
 
-                // The stored text is the numbers joined with "|". Of value, only its first
-                // character affects the result.
+                // The stored text is the numbers joined with "|"; LoadEncryption reads value back.
                 PlayerPrefs.SetString(key, intArray.ToString<int>("|", x => x.ToString()));
                 break;
             case "float":
-                intArray = new int[System.Text.Encoding.UTF8.GetBytes(key + keys[System.DateTime.Now.Month] + keys[System.Int32.Parse("" + value[0])]).Length];
+                intArray = new int[System.Text.Encoding.UTF8.GetBytes(value).Length];
                 for(int i = 0; i < intArray.Length; ++i) {
-                    intArray[i] = System.Text.Encoding.UTF8.GetBytes(key + keys[System.DateTime.Now.Month] + keys[System.Int32.Parse("" + value[0])])[i];
+                    intArray[i] = System.Text.Encoding.UTF8.GetBytes(value)[i];
                 }
 
                 for(int i = 0; i < intArray.Length; ++i) {
@@ -45,9 +42,9 @@ public class NoEncryption {
                 PlayerPrefs.SetString(key, intArray.ToString<int>("|", x => x.ToString()));
                 break;
             case "string":
-                intArray = new int[System.Text.Encoding.UTF8.GetBytes(key + keys[System.DateTime.Now.Month] + keys[System.Int32.Parse("" + value[0])]).Length];
+                intArray = new int[System.Text.Encoding.UTF8.GetBytes(value).Length];
                 for(int i = 0; i < intArray.Length; ++i) {
-                    intArray[i] = System.Text.Encoding.UTF8.GetBytes(key + keys[System.DateTime.Now.Month] + keys[System.Int32.Parse("" + value[0])])[i];
+                    intArray[i] = System.Text.Encoding.UTF8.GetBytes(value)[i];
                 }
 
                 for(int i = 0; i < intArray.Length; ++i) {
@@ -66,12 +63,45 @@ public class NoEncryption {
     }
 
     public static void SetFloat(string key, float value) {
-        // The decimal point is removed before saving, so 1.5 is passed on as "15".
-        SaveEncryption(key, "float", ("" + value).Replace(".", ""));
+        SaveEncryption(key, "float", "" + value);
     }
 
     public static void SetString(string key, string value) {
         SaveEncryption(key, "string", value);
+    }
+
+    /// <summary>
+    /// The text SaveEncryption stored under key, or defaultValue when none is stored.
+    /// </summary>
+    public static string LoadEncryption(string key, string defaultValue) {
+        string text = PlayerPrefs.GetString(key);
+        if(text == "") {
+            return defaultValue;
+        }
+
+        string[] numbers = text.Split('|');
+        byte[] bytes = new byte[numbers.Length];
+        for(int i = 0; i < numbers.Length; ++i) {
+            int number = System.Int32.Parse(numbers[i]);
+            foreach(int keysInt in System.Text.Encoding.UTF8.GetBytes(keys[i % keys.Length])) {
+                number -= keysInt;
+            }
+            bytes[i] = (byte)number;
+        }
+
+        return System.Text.Encoding.UTF8.GetString(bytes);
+    }
+
+    public static int GetInt(string key, int defaultValue) {
+        return System.Int32.Parse(LoadEncryption(key, "" + defaultValue));
+    }
+
+    public static float GetFloat(string key, float defaultValue) {
+        return float.Parse(LoadEncryption(key, "" + defaultValue));
+    }
+
+    public static string GetString(string key, string defaultValue) {
+        return LoadEncryption(key, defaultValue);
     }
 
     public static void DeleteKey(string key) {

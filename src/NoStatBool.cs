@@ -14,7 +14,11 @@ public class NoStatBool : MonoBehaviour{
         get { return mBool; }
         set { 
             mBool = value; 
-            PlayerPrefs.SetInt(mKey, mBool == true ? 1 : 0);
+            if(mIsEncrypted == true) {
+                NoEncryption.SetInt(mKey, mBool == true ? 1 : 0);
+            } else {
+                PlayerPrefs.SetInt(mKey, mBool == true ? 1 : 0);
+            }
             if(HandleStatChanged != null) HandleStatChanged(mBool);
             if(HandleSaveStat != null) HandleSaveStat(mBool);
         }
@@ -32,7 +36,11 @@ public class NoStatBool : MonoBehaviour{
     }
 
     private void Awake() {
-        mBool = PlayerPrefs.GetInt(mKey, mInitialBool == true ? 1 : 0) == 1 ? true : false;
+        if(mIsEncrypted == true) {
+            mBool = NoEncryption.GetInt(mKey, mInitialBool == true ? 1 : 0) == 1 ? true : false;
+        } else {
+            mBool = PlayerPrefs.GetInt(mKey, mInitialBool == true ? 1 : 0) == 1 ? true : false;
+        }
     }
 
     private void Start() {

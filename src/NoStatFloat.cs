@@ -11,7 +11,11 @@ public class NoStatFloat : MonoBehaviour{
     private float mFloat;
 
     private void Awake() {
-        mFloat = PlayerPrefs.GetFloat(mKey, mInitialFloat);
+        if(mIsEncrypted == true) {
+            mFloat = NoEncryption.GetFloat(mKey, mInitialFloat);
+        } else {
+            mFloat = PlayerPrefs.GetFloat(mKey, mInitialFloat);
+        }
     }
 
     private void Start() {

@@ -21,7 +21,11 @@ public class NoStatInt :MonoBehaviour{
     }
 
     private void Awake() {
-        mInt = PlayerPrefs.GetInt(mKey, mInitialInt);
+        if(mIsEncrypted == true) {
+            mInt = NoEncryption.GetInt(mKey, mInitialInt);
+        } else {
+            mInt = PlayerPrefs.GetInt(mKey, mInitialInt);
+        }
     }
 
     private void Start() {

@@ -11,7 +11,11 @@ public class NoStatString : MonoBehaviour{
     private string mString;
 
     private void Awake() {
-        mString = PlayerPrefs.GetString(mKey, mInitialString);
+        if(mIsEncrypted == true) {
+            mString = NoEncryption.GetString(mKey, mInitialString);
+        } else {
+            mString = PlayerPrefs.GetString(mKey, mInitialString);
+        }
     }
 
     private void Start() {

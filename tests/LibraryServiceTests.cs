@@ -55,16 +55,23 @@ public class LibraryServiceTests : LibraryTest
     }
 
     [Fact]
-    public void EncryptedStatsStoreNumbersInPlaceOfTheirValues()
+    public void EncryptedStatsStoreNumbersInPlaceOfTheirValuesAndReadThemBack()
     {
         Stats(true);
         Step();
-        Find<NoStatBool>().SetStat(true);
-        Find<NoStatInt>().SetStat(7);
-        Find<NoStatFloat>().SetStat(1.5f);
+        Find<NoStatBool>().value = true;
+        Find<NoStatInt>().SetStat(-7);
+        Find<NoStatFloat>().SetStat(-1.5f);
         Find<NoStatString>().SetStat("7up");
         foreach (string key in new[] { "b", "i", "f", "s" })
-            Assert.Matches(@"^\d+(\|\d+)+$", PlayerPrefs.GetString(key));
+            Assert.Matches(@"^\d+(\|\d+)*$", PlayerPrefs.GetString(key));
+        Engine.Reset();
+        Stats(true);
+        object Value(Component stat, string field) => stat.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(stat);
+        Assert.True(Find<NoStatBool>().value);
+        Assert.Equal(-7, Find<NoStatInt>().value);
+        Assert.Equal(-1.5f, Value(Find<NoStatFloat>(), "mFloat"));
+        Assert.Equal("7up", Value(Find<NoStatString>(), "mString"));
     }
 
     [Theory]
