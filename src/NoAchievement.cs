@@ -14,6 +14,7 @@ public class NoAchievement : MonoBehaviour
 	private bool mIsListeningForAuthenticatoin = false;
 	private NoStatBool mIsAchievedStat;
 	private NoStatBool mIsReportedStat;
+	private double mProgress;
 
 
 	// //////////////////////////////////////////////////////////////// //
@@ -59,7 +60,8 @@ public class NoAchievement : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Fires once per sign-in: the handler unsubscribes itself before reporting again.
+	/// Fires once per sign-in: the handler unsubscribes itself before reporting again, in full
+	/// when achieved, or a progressive one's progress last given to Report.
 	/// </summary>
 	void OnAuthentication ()
 	{
@@ -71,6 +73,10 @@ public class NoAchievement : MonoBehaviour
 		if ( mIsAchievedStat.value && ! mIsReportedStat.value )
 		{
 			ReportAchieved ( 100 );
+		}
+		else if ( mIsProgressive && ! mIsAchievedStat.value )
+		{
+			ReportAchieved ( mProgress );
 		}
 	}
 
@@ -88,13 +94,14 @@ public class NoAchievement : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Callbacks arrive for every achievement, so only the one matching mID is handled.
+	/// Callbacks arrive for every achievement, so only the one matching this platform's id is
+	/// handled; a report of partial progress leaves the achievement unreported.
 	/// </summary>
 	void OnReportSucceeded ( string inString )
 	{
-		if ( inString == mID )
+		if ( inString == PlatformID () )
 		{
-			mIsReportedStat.value = true;
+			mIsReportedStat.value = mIsAchievedStat.value;
 
 			// Unregister Events
 			NoGameCenter.sInstance.HandleAchievementReportSucceeded -= OnReportSucceeded;
@@ -104,7 +111,7 @@ public class NoAchievement : MonoBehaviour
 
 	void OnReportFailed ( string inString )
 	{
-		if ( inString == mID )
+		if ( inString == PlatformID () )
 		{
 			Debug.LogWarning ( GetType() + ": " + "HandledAchievementReportFailed." );
 
@@ -123,6 +130,8 @@ public class NoAchievement : MonoBehaviour
 	// //////////////////////////////////////////////////////////////// //
 	public void Report ( double inProgress = 100 )
 	{
+		mProgress = inProgress;
+
 		switch ( Application.platform )
 		{
 		case RuntimePlatform.OSXEditor:
@@ -158,7 +167,11 @@ public class NoAchievement : MonoBehaviour
 				mIsAchievedStat.value = true;
 				
 				// Auth
-				NoGameCenter.sInstance.HandleAuthentication += OnAuthentication;
+				if ( ! mIsListeningForAuthenticatoin )
+				{
+					NoGameCenter.sInstance.HandleAuthentication += OnAuthentication;
+					mIsListeningForAuthenticatoin = true;
+				}
 				
 				NoGameCenter.sInstance.ReportAchievement ( mAndroidID, inProgress );
 			}
@@ -184,6 +197,14 @@ public class NoAchievement : MonoBehaviour
 		NoGameCenter.sInstance.HandleAchievementReportSucceeded += OnReportSucceeded;
 		NoGameCenter.sInstance.HandleAchievementReportFailed += OnReportFailed;
 		
-		NoGameCenter.sInstance.ReportAchievement ( mID, inProgress );
+		NoGameCenter.sInstance.ReportAchievement ( PlatformID (), inProgress );
+	}
+
+	/// <summary>
+	/// The id the platform's service knows this achievement by: mAndroidID on Android, else mID.
+	/// </summary>
+	private string PlatformID ()
+	{
+		return Application.platform == RuntimePlatform.Android ? mAndroidID : mID;
 	}
 }

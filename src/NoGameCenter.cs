@@ -152,8 +152,8 @@ public partial class NoGameCenter : MonoBehaviour
 		}
 		else
 		{
-			// Try Again
-			Authenticate();
+			// Stays signed out until the next Authenticate: on resume, a report or a board
+			mIsAuthenticated = false;
 		}
 	}
 
@@ -164,7 +164,7 @@ public partial class NoGameCenter : MonoBehaviour
 			NoDebug.Log ( "NoGameCenter", "OnAuthenticatedFailedAndroid( '" + inString + "' )" );
 		}
 
-		OnAuthenticated ();
+		mIsAuthenticated = false;
 	}
 
 	private void OnAchievementReportSucceded ( string inString )
@@ -326,7 +326,14 @@ public partial class NoGameCenter : MonoBehaviour
 				                        {
 					try
 					{
-						NoGameCenter.sInstance.OnAchievementReportSucceded ( inId );
+						if ( result )
+						{
+							NoGameCenter.sInstance.OnAchievementReportSucceded ( inId );
+						}
+						else
+						{
+							NoGameCenter.sInstance.OnAchievementReportFailed ( inId );
+						}
 					}
 					catch ( System.Exception inException )
 					{
@@ -352,7 +359,14 @@ public partial class NoGameCenter : MonoBehaviour
 					{
 						Debug.Log ( "OnAchievementReported:: success is: " + inId + " : " + inIsAchieved );
 					}
-                    NoGameCenter.sInstance.OnAchievementReportSuccededAndroid ( inId, inIsAchieved );                                    
+					if ( inIsAchieved )
+					{
+						NoGameCenter.sInstance.OnAchievementReportSuccededAndroid ( inId, inIsAchieved );
+					}
+					else
+					{
+						NoGameCenter.sInstance.OnAchievementReportFailedAndroid ( inId, "not reported" );
+					}
 					
 				} );
 				

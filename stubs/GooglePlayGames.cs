@@ -1,8 +1,9 @@
 // Stands in for Google Play Games (namespaces GooglePlayGames and GooglePlayGames.BasicApi): the
 // Android sign-in service for leaderboards and achievements. Nothing goes over the network:
-// reports call back with success and print what was reported, the leaderboard and achievement
-// screens print that they opened. It shares the signed-in state of Social.localUser, which is how
-// the game signs in; SignOut clears it until the user authenticates again.
+// reports call back with success and print what was reported (achievement reports fail while
+// Social.sIsFailing is set), the leaderboard and achievement screens print that they opened. It
+// shares the signed-in state of Social.localUser, which is how the game signs in; SignOut clears
+// it until the user authenticates again.
 using System;
 using GooglePlayGames.BasicApi;
 using UnityEngine;
@@ -108,8 +109,8 @@ namespace GooglePlayGames
 
         public void ReportProgress(string id, double progress, Action<bool> callback)
         {
-            Debug.Log("PlayGames: reported achievement " + id + " at " + progress + "%");
-            callback?.Invoke(true);
+            Debug.Log("PlayGames: " + (Social.sIsFailing ? "failed to report" : "reported") + " achievement " + id + " at " + progress + "%");
+            callback?.Invoke(!Social.sIsFailing);
         }
 
         public void ResetAchievements(Action<bool> callback)

@@ -1,7 +1,8 @@
 // Stands in for Unity's social API (UnityEngine.Social and the namespaces UnityEngine.SocialPlatforms,
 // .GameCenter and .Impl): the sign-in service for leaderboards and achievements, here Game Center's.
 // Nothing goes over the network: authentication succeeds, reports call back with success and print
-// what was reported, the leaderboard and achievement screens print that they opened.
+// what was reported, the leaderboard and achievement screens print that they opened. A test may set
+// Social.sIsFailing to have sign-in and achievement reports fail.
 using System;
 using UnityEngine.SocialPlatforms;
 using UnityEngine.SocialPlatforms.GameCenter;
@@ -15,8 +16,11 @@ namespace UnityEngine
     {
         private static ISocialPlatform sActive = new GameCenterPlatform();
 
+        /// <summary>While set, sign-in is declined and achievement reports call back false.</summary>
+        public static bool sIsFailing;
+
         /// <summary>Signs out, for a fresh engine.</summary>
-        internal static void Reset() { sActive = new GameCenterPlatform(); }
+        internal static void Reset() { sActive = new GameCenterPlatform(); sIsFailing = false; }
 
         public static ISocialPlatform Active
         {
@@ -82,12 +86,12 @@ namespace UnityEngine.SocialPlatforms.Impl
             get { return mIsAuthenticated; }
         }
 
-        /// <summary>Signs in and calls back true at once.</summary>
+        /// <summary>Signs in and calls back true at once, or false when Social.sIsFailing.</summary>
         public void Authenticate(Action<bool> callback)
         {
-            mIsAuthenticated = true;
-            Debug.Log("Social: signed in");
-            callback?.Invoke(true);
+            mIsAuthenticated = !Social.sIsFailing;
+            Debug.Log(mIsAuthenticated ? "Social: signed in" : "Social: sign-in declined");
+            callback?.Invoke(mIsAuthenticated);
         }
 
         internal void SignOut()
@@ -110,11 +114,11 @@ namespace UnityEngine.SocialPlatforms.Impl
             mPercent = percent;
         }
 
-        /// <summary>Prints the report and calls back true at once.</summary>
+        /// <summary>Prints the report and calls back at once: true, or false when Social.sIsFailing.</summary>
         public void ReportProgress(Action<bool> callback)
         {
-            Debug.Log("GameCenter: reported achievement " + mId + " at " + mPercent + "%");
-            callback?.Invoke(true);
+            Debug.Log("GameCenter: " + (Social.sIsFailing ? "failed to report" : "reported") + " achievement " + mId + " at " + mPercent + "%");
+            callback?.Invoke(!Social.sIsFailing);
         }
     }
 }

@@ -151,6 +151,66 @@ public class LibraryServiceTests : LibraryTest
     }
 
     [Fact]
+    public void SignInReportsProgressMadeWhileSignedOutAndACompletionAfterAPartialReport()
+    {
+        Platform("IPhonePlayer");
+        Build(() => { Go("NoGameCenter").AddComponent<NoGameCenter>(); NoAchievement p = Go("P").AddComponent<NoAchievement>(); (p.mID, p.mIsProgressive) = ("p", true); });
+        NoGameCenter gc = NoGameCenter.sInstance;
+        gc.SignOut();
+        NoAchievement.ReportProgress("p", 50);
+        gc.Authenticate();
+        Once("GameCenter: reported achievement p at 50%");
+        gc.SignOut();
+        NoAchievement.ReportProgress("p");
+        gc.Authenticate();
+        Once("GameCenter: reported achievement p at 100%");
+    }
+
+    [Fact]
+    public void AndroidAchievementIsRetriedByItsAndroidIdAndADestroyedOneHearsNoSignIn()
+    {
+        Platform("Android");
+        PlayerPrefs.SetInt("NoAchievement_e_Achieved", 1);
+        Build(() =>
+        {
+            Go("NoGameCenter").AddComponent<NoGameCenter>();
+            foreach (string id in new[] { "a", "e" }) { NoAchievement a = Go(id).AddComponent<NoAchievement>(); (a.mID, a.mAndroidID) = (id, id.ToUpper()); }
+        });
+        Step();
+        Once("PlayGames: reported achievement E at 100%");
+        Assert.Equal(1, Stored("e", "Reported"));
+        NoAchievement.ReportProgress("a");
+        NoAchievement.ReportProgress("a");
+        Object.Destroy(GameObject.Find("a"));
+        Step();
+        NoGameCenter.sInstance.Authenticate();
+        Assert.Equal(3, Logged("PlayGames: reported achievement"));
+    }
+
+    [Theory]
+    [InlineData("IPhonePlayer", "GameCenter")]
+    [InlineData("Android", "PlayGames")]
+    public void FailedSignInIsNotRetriedAndAFailedReportIsNoSuccess(string platform, string service)
+    {
+        Platform(platform);
+        Social.sIsFailing = true;
+        Build(() => Go("NoGameCenter").AddComponent<NoGameCenter>());
+        NoGameCenter gc = NoGameCenter.sInstance;
+        Assert.False(gc.IsAuthenticated());
+        Once("Social: sign-in declined");
+        gc.SendMessage("OnAuthenticatedFailedAndroid", "cancelled");
+        Assert.False(gc.IsAuthenticated());
+        Social.sIsFailing = false;
+        gc.Authenticate();
+        Social.sIsFailing = true;
+        bool isSucceeded = false;
+        gc.HandleAchievementReportSucceeded += id => isSucceeded = true;
+        gc.ReportAchievement("a", 50);
+        Once(service + ": failed to report achievement a at 50%");
+        Assert.False(isSucceeded);
+    }
+
+    [Fact]
     public void FailedAchievementReportClearsItsAchievedFlag()
     {
         PlayerPrefs.SetInt("NoAchievement_a_Achieved", 1);
