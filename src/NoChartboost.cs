@@ -84,8 +84,8 @@ public class NoChartboost : MonoBehaviour
 
 	void OnInterstitialFinished ( string inString0, string inString1 )
 	{
-		// Only the default location re-arms caching; other locations just log a warning.
-		if ( inString0 == CBLocation.Default.ToString() )
+		// Only mLocation re-arms caching; other locations just log a warning.
+		if ( inString0 == mLocation )
 		{
 			// Clear
 			mIsInterstitialShownOnStart = false;
