@@ -34,6 +34,10 @@ public class NoLinePoint : MonoBehaviour {
         TranslatePercentOfLine(mPercent);
     }
 
+    private void OnDestroy() {
+        mLine.HandleLineMoved -= OnLineMoved;
+    }
+
     private void OnDrawGizmos() {
         #if UNITY_EDITOR
         Gizmos.color = Color.white;
@@ -135,7 +139,7 @@ public class NoLinePoint : MonoBehaviour {
                             if(mIsOrientSmoothed == true) {
                                 mTransform.localRotation = Quaternion.Slerp(normalTemp.localRotation, Quaternion.FromToRotation(normalPosition, normalTemp.GetChild(1).localPosition), 0.5f);
                             } else {
-                                normalTemp.GetChild(1).rotation = Quaternion.FromToRotation(normalPosition, normalTemp.GetChild(1).localPosition);
+                                mTransform.localRotation = Quaternion.FromToRotation(normalPosition, normalTemp.GetChild(1).localPosition);
                             }
                         }
                     }

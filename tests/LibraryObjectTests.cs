@@ -37,14 +37,17 @@ public class LibraryObjectTests : LibraryTest
     public void LinePointsLieBetweenWaypointsAndMoversRepeatByTheirMode()
     {
         NoLine line = null;
-        NoLinePoint still = null;
+        NoLinePoint still = null, turned = null;
         var movers = new List<NoLinePointMover>();
         Build(() =>
         {
             line = Go("Line").AddComponent<NoLine>();
             line.SetWayPoints(new[] { V(0, 0), V(4, 0), V(4, 3), V(0, 3) });
             line.solveDistance = true;
+            foreach (Transform w in line.transform) { Go("A", w); Go("B", w); }
             still = Point(line, 0.4f);
+            turned = Point(line, 0.9f);
+            (turned.mIsOrientToLine, turned.mIsTransformTranslated) = (true, false);
             foreach (NoLinePointMover.Repeat repeat in new[] { NoLinePointMover.Repeat.kLoop, NoLinePointMover.Repeat.kHold, NoLinePointMover.Repeat.kStop })
             {
                 NoLinePointMover m = Point(line, 0).gameObject.AddComponent<NoLinePointMover>();
@@ -57,6 +60,7 @@ public class LibraryObjectTests : LibraryTest
         Step(30);
         Assert.Equal(V(4, 1.6f), still.transform.position);
         Assert.Equal("(2.6, 3.0, 0.0)", movers[0].transform.position.ToString());
+        Assert.Equal(V(1, 0), turned.transform.up);
         line.transform.position = V(0, 0, 5);
         Step(25);
         Assert.Equal(V(4, 1.6f, 5), still.transform.position);
@@ -68,6 +72,12 @@ public class LibraryObjectTests : LibraryTest
         line.Flip();
         Step();
         Assert.Equal(V(4, 1.4f, 5), still.transform.position);
+        Object.Destroy(still.gameObject);
+        Step();
+        int moved = 0;
+        still.HandleMove += () => ++moved;
+        Step();
+        Assert.Equal(0, moved);
     }
 
     [Fact]
