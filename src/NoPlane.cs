@@ -39,7 +39,7 @@ public class NoPlane : MonoBehaviour{
     }
 
     private void Start() {
-        if(enabled == true) {
+        if(enabled == true && mIsBuilt == false) {
             InitMesh();
         }
     }

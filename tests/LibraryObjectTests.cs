@@ -112,11 +112,13 @@ public class LibraryObjectTests : LibraryTest
     [Fact]
     public void PlaneBuildsAGridMeshOnItsFilter()
     {
-        Build(() => { NoPlane p = Go("Plane").AddComponent<NoPlane>(); (p.mColums, p.mRows, p.mSize) = (2, 1, 4); });
+        Vector2[] uvs = new Vector2[6];
+        Build(() => { NoPlane p = Go("Plane").AddComponent<NoPlane>(); (p.mColums, p.mRows, p.mSize) = (2, 1, 4); p.uvs = uvs; });
         Step();
         Mesh mesh = Find<MeshFilter>().mesh;
         Assert.Equal((6, 12), (mesh.vertices.Length, mesh.triangles.Length));
         Assert.Equal(V(2, 2), mesh.bounds.size);
+        Assert.Equal(uvs, mesh.uv);
     }
 
     [Fact]
