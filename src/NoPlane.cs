@@ -174,7 +174,9 @@ public class NoPlane : MonoBehaviour{
                         d = 1;
                     } else if (j == mRows) { //top row
                         d = j;
-                    } 
+                    } else {
+                        d = j + 1;
+                    }
 
                     if(i == 0) { //first column
                         u = i + 1;
