@@ -38,7 +38,7 @@ public class NoMultiSpline :MonoBehaviour{
         mCurrentIndex = 0;
         mMajorNodePrefab = Resources.Load("Prefabs/NodeColored") as GameObject;
         mMinorNodePrefab = Resources.Load("Prefabs/NodeBlack") as GameObject;
-        mSplines = new List<NoSpline>();
+        if(mSplines == null) mSplines = new List<NoSpline>();
     }
 
     public void CreateNode() {

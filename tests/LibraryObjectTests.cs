@@ -107,6 +107,9 @@ public class LibraryObjectTests : LibraryTest
         line.HandleLineMoved += () => ++moved;
         multi.UpdateLine();
         Assert.Equal(1, moved);
+        Set(multi, "mSplines", new List<NoSpline> { spline });
+        Object.Instantiate(multi).DestroySpline(spline);
+        Assert.True(spline == null);
     }
 
     [Fact]
