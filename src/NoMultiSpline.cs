@@ -46,7 +46,7 @@ public class NoMultiSpline :MonoBehaviour{
         SplineInfo splineInfo = new SplineInfo();
         splineInfo.mLineIndex = mLine.transform.GetChildCount() - 1;
         mSplineInfos.Add(splineInfo);
-        mCurrentIndex = mSplines.Count;
+        mCurrentIndex = mSplineInfos.Count - 1;
         GameObject newNodeObj;
 
         if(mCurrentIndex % 2 == 0) {
