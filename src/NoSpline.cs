@@ -100,12 +100,12 @@ public class NoSpline :MonoBehaviour{
             Vector3 nodeOne;
             Vector3 nodeTwo;       
 
-            nodeTwo = new Vector3(((g * f + fd) * f + gd) * f + mHandles[0].position.x,
-                                  ((h * f + fd) * f + hd) * f + mHandles[0].position.y,
+            nodeTwo = new Vector3(((gddd_per_6 * f + gdd_per_2) * f + gd) * f + mHandles[0].position.x,
+                                  ((hddd_per_6 * f + hdd_per_2) * f + hd) * f + mHandles[0].position.y,
                                   mHandles[0].position.z);
             
-            for(int i = 0; i <= mSteps; f += 1.0f / mSteps, nodeTwo = new Vector3(((g * f + fd) * f + gd) * f + mHandles[0].position.x,
-                                                                                  ((h * f + fd) * f + hd) * f + mHandles[0].position.y,
+            for(int i = 0; i <= mSteps; f += 1.0f / mSteps, nodeTwo = new Vector3(((gddd_per_6 * f + gdd_per_2) * f + gd) * f + mHandles[0].position.x,
+                                                                                  ((hddd_per_6 * f + hdd_per_2) * f + hd) * f + mHandles[0].position.y,
                                                                                   mHandles[0].position.z), ++ i) {
 
                 nodeOne = nodeTwo;
@@ -130,12 +130,12 @@ public class NoSpline :MonoBehaviour{
 
             f = 0.0f;
 
-            nodeTwo = new Vector3(((g * f + fd) * f + gd) * f + mHandles[3].position.x,
-                                  ((h * f + fd) * f + hd) * f + mHandles[3].position.y,
+            nodeTwo = new Vector3(((gddd_per_6 * f + gdd_per_2) * f + gd) * f + mHandles[3].position.x,
+                                  ((hddd_per_6 * f + hdd_per_2) * f + hd) * f + mHandles[3].position.y,
                                   mHandles[3].position.z);
 
-            for(int i = 0; i <= mSteps; f += 1.0f / mSteps, nodeTwo = new Vector3(((g * f + fd) * f + gd) * f + mHandles[3].position.x,
-                                                                                  ((h * f + fd) * f + hd) * f + mHandles[3].position.y,
+            for(int i = 0; i <= mSteps; f += 1.0f / mSteps, nodeTwo = new Vector3(((gddd_per_6 * f + gdd_per_2) * f + gd) * f + mHandles[3].position.x,
+                                                                                  ((hddd_per_6 * f + hdd_per_2) * f + hd) * f + mHandles[3].position.y,
                                                                                   mHandles[3].position.z),
                                         ++i) {
                 nodeOne = nodeTwo;
