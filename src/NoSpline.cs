@@ -103,13 +103,14 @@ public class NoSpline :MonoBehaviour{
             nodeTwo = new Vector3(((gddd_per_6 * f + gdd_per_2) * f + gd) * f + mHandles[0].position.x,
                                   ((hddd_per_6 * f + hdd_per_2) * f + hd) * f + mHandles[0].position.y,
                                   mHandles[0].position.z);
+            nodeOne = nodeTwo;
             
             for(int i = 0; i <= mSteps; f += 1.0f / mSteps, nodeTwo = new Vector3(((gddd_per_6 * f + gdd_per_2) * f + gd) * f + mHandles[0].position.x,
                                                                                   ((hddd_per_6 * f + hdd_per_2) * f + hd) * f + mHandles[0].position.y,
                                                                                   mHandles[0].position.z), ++ i) {
 
-                nodeOne = nodeTwo;
                 GizmosTransformAAA.DrawLine(mTransform, nodeOne, nodeTwo);
+                nodeOne = nodeTwo;
             }
 
             g = mHandles[2].position.x - mHandles[3].position.x;
@@ -133,13 +134,14 @@ public class NoSpline :MonoBehaviour{
             nodeTwo = new Vector3(((gddd_per_6 * f + gdd_per_2) * f + gd) * f + mHandles[3].position.x,
                                   ((hddd_per_6 * f + hdd_per_2) * f + hd) * f + mHandles[3].position.y,
                                   mHandles[3].position.z);
+            nodeOne = nodeTwo;
 
             for(int i = 0; i <= mSteps; f += 1.0f / mSteps, nodeTwo = new Vector3(((gddd_per_6 * f + gdd_per_2) * f + gd) * f + mHandles[3].position.x,
                                                                                   ((hddd_per_6 * f + hdd_per_2) * f + hd) * f + mHandles[3].position.y,
                                                                                   mHandles[3].position.z),
                                         ++i) {
-                nodeOne = nodeTwo;
                 GizmosTransformAAA.DrawLine(mTransform, nodeOne, nodeTwo);
+                nodeOne = nodeTwo;
             }
         }
 
