@@ -15,6 +15,10 @@ public class NoScrollMaterial :MonoBehaviour{
         }
     }
 
+    private void OnDestroy() {
+        Destroy(mMaterial);
+    }
+
     private void Update() {
         // Time.time grows without bound, and float precision in the property drops over long
         // sessions.
