@@ -152,9 +152,9 @@ public class NoDebug
 		
 		for ( int i = 0 ; i < count ; ++i )
 		{
-			// Every iteration computes the same point from inTime, not from i, so all segments
-			// after the first have zero length.
-			to = inPos + ( inVel + ( inGravity * inTime * 0.5f ) ) * inTime;
+			// Segment i ends at the point reached after ( i + 1 ) / count of inTime.
+			float time = inTime * ( i + 1 ) / count;
+			to = inPos + ( inVel + ( inGravity * time * 0.5f ) ) * time;
 			
 			Debug.DrawLine ( from, to, inColor );
 			
