@@ -111,9 +111,9 @@ public class NoLinePoint : MonoBehaviour {
 
                     if(mIsTransformTranslated == true) {
                         if(mIsOrientSmoothed == true) {
-                            mTransform.forward = Vector3.Slerp(normalTemp.forward, normalTemp.GetChild(0).position - normalPosition, 0.5f);
+                            mTransform.forward = Vector3.Slerp(normalTemp.forward, normalTemp.GetChild(1).position - normalPosition, 0.5f);
                         } else {
-                            mTransform.forward = normalTemp.GetChild(0).position - normalPosition;
+                            mTransform.forward = normalTemp.GetChild(1).position - normalPosition;
                         }
                     } else {
                         if(mIsOrientSmoothed == true) {

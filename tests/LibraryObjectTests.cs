@@ -45,7 +45,7 @@ public class LibraryObjectTests : LibraryTest
             line.SetWayPoints(new[] { V(0, 0), V(4, 0), V(4, 3), V(0, 3) });
             line.solveDistance = true;
             foreach (Transform w in line.transform) { Go("A", w); Go("B", w); }
-            still = Point(line, 0.4f);
+            (still = Point(line, 0.4f)).mIsOrientToLine = true;
             turned = Point(line, 0.9f);
             (turned.mIsOrientToLine, turned.mIsTransformTranslated) = (true, false);
             foreach (NoLinePointMover.Repeat repeat in new[] { NoLinePointMover.Repeat.kLoop, NoLinePointMover.Repeat.kHold, NoLinePointMover.Repeat.kStop })
@@ -59,6 +59,7 @@ public class LibraryObjectTests : LibraryTest
         for (int i = 0; i < 3; ++i) { int at = i; movers[i].HandleEndOfLine += () => ++ends[at]; }
         Step(30);
         Assert.Equal(V(4, 1.6f), still.transform.position);
+        Assert.Equal(V(0, 1), still.transform.forward);
         Assert.Equal("(2.6, 3.0, 0.0)", movers[0].transform.position.ToString());
         Assert.Equal(V(1, 0), turned.transform.up);
         line.transform.position = V(0, 0, 5);
