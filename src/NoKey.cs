@@ -33,16 +33,21 @@ public class NoKey :MonoBehaviour{
     }
 
     /// <summary>
-    /// Destroying the host clears every event and the static reference, so the next AddEvent builds
-    /// a new host.
+    /// Destroying the current host drops every event and the static reference, so the next
+    /// AddEvent builds a new host; a host already replaced leaves the new one alone.
     /// </summary>
     private void OnDestroy() {
-        NoKey.RemoveAllEvents();
+        if(sInstance == this) NoKey.RemoveAllEvents();
     }
 
+    /// <summary>
+    /// Marks every event dead instead of clearing the list, which Update may be enumerating.
+    /// </summary>
     public static void RemoveAllEvents() {
         if(sInstance != null) {
-            sInstance.mEvents.Clear();
+            foreach(NoKeyEvent e in sInstance.mEvents) {
+                e.mIsDead = true;
+            }
             Destroy(sInstance.gameObject);
             sInstance = null;
         }

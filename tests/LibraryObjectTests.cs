@@ -22,6 +22,13 @@ public class LibraryObjectTests : LibraryTest
         Input.SetKey(KeyCode.A, true);
         Step(2);
         Assert.Equal((2, 3), (down, hold));
+        // A key that drops every event and binds a new one while the events are being run.
+        NoKey.AddEvent(KeyCode.B, NoKey.Type.kDown, () => { NoKey.RemoveAllEvents(); NoKey.AddEvent(KeyCode.A, NoKey.Type.kUp, () => ++up); });
+        Input.SetKey(KeyCode.B, true);
+        Step();
+        Input.SetKey(KeyCode.A, false);
+        Step();
+        Assert.Equal((2, 2), (down, up));
     }
 
     private static NoLinePoint Point(NoLine line, float percent)
