@@ -72,8 +72,8 @@ public class NoTimeScaler : MonoBehaviour
 			// Update the scale
 			Time.timeScale = mStart + ( ( mEnd - mStart ) * ( mTime / mDuration ) );
 			
-			// add to time
-			mTime += Time.deltaTime;
+			// add real time, which a scale of zero does not stop
+			mTime += Time.unscaledDeltaTime;
 
 			yield return null;
 		}

@@ -147,6 +147,9 @@ public class LibraryObjectTests : LibraryTest
         scaler.Stop();
         Step();
         Assert.Equal(2, Time.timeScale);
+        scaler.StartScaling(0, 1, 0.1f);
+        Step(10);
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]
