@@ -67,7 +67,7 @@ public class NoTimeScaler : MonoBehaviour
 	IEnumerator _OnUpdate ()
 	{
 		// Stop ends the loop, yet mEnd is still applied after it.
-		while ( mTime <= mDuration && mIsRunning )
+		while ( mTime < mDuration && mIsRunning )
 		{
 			// Update the scale
 			Time.timeScale = mStart + ( ( mEnd - mStart ) * ( mTime / mDuration ) );
