@@ -22,7 +22,7 @@ public partial class NoButton : MonoBehaviour
 	public delegate void					OnVector		( Vector3 inVector3 );
 
 	/// <summary>
-	/// kOff stops input handling; only kOn reacts to hover.
+	/// Only kOn takes screen presses and reacts to hover; kOff and kDisabled ignore them.
 	/// </summary>
 	public enum DisplayMode
 	{
@@ -239,7 +239,7 @@ public partial class NoButton : MonoBehaviour
 		// The world point on the view plane, taken into the button's own unit square on x and z.
 		inVector3 = mTransform.InverseTransformPoint ( inVector3 ) + new Vector3 ( 0.5f, 0.0f, 0.5f );
 
-		if ( mMode != DisplayMode.kOff )
+		if ( mMode == DisplayMode.kOn )
 		{
 			// Coordinates are local to the button, 0 up to but not including 1 on x and z, so
 			// inside means [0,1).

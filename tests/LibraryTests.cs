@@ -107,7 +107,7 @@ public class LibraryTests : LibraryTest
     }
 
     [Fact]
-    public void ScreenPressFiresOnlyTheButtonUnderItAndNoneWhenOff()
+    public void ScreenPressFiresOnlyTheButtonUnderItAndNoneWhenOffOrDisabled()
     {
         Build(() =>
         {
@@ -129,6 +129,10 @@ public class LibraryTests : LibraryTest
         Assert.True(On(right.mOverDisplay) && !On(left.mOverDisplay));
         Click(320);
         Click(234);
+        right.SetMode(NoButton.DisplayMode.kDisabled);
+        Click(405);
+        Assert.False(On(right.mDownDisplay));
+        Click(405);
         right.SetMode(NoButton.DisplayMode.kOff);
         Click(405);
         Assert.Equal(new[] { "Right", "Left" }, fired);
