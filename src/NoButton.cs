@@ -114,12 +114,12 @@ public partial class NoButton : MonoBehaviour
 	
 	void Start ()
 	{
-		// Buttons starting in kOff skip toggle setup, so mOnToggleDisplay stays null.
-		if ( ! ( mMode == DisplayMode.kOff ) )
+		// Buttons that are not toggles skip this setup when they start in kOff.
+		if ( ! ( mMode == DisplayMode.kOff ) || mIsToggle )
 		{
 			// Find Components
 			mOnToggleDisplay = mOnDisplay.GetComponent<NoToggleRenderer>();
-			// Requires both displays to be assigned whenever the mode is not kOff.
+			// Requires both displays to be assigned whenever the mode is not kOff or it is a toggle.
 			mOffToggleDisplay = mOffDisplay.GetComponent<NoToggleRenderer>();
 			
 			// Override

@@ -157,6 +157,10 @@ public class LibraryTests : LibraryTest
         b.SetMode(NoButton.DisplayMode.kOff);
         Assert.Equal("False True False", Shown());
         Assert.Equal(new[] { NoButton.DisplayMode.kDisabled, NoButton.DisplayMode.kOff }, modes);
+        NoButton c = MakeButton("C", g => { NoButton n = g.GetComponent<NoButton>(); (n.mIsToggle, n.mMode) = (true, NoButton.DisplayMode.kOff); });
+        c.SetMode(NoButton.DisplayMode.kOn);
+        c.TriggerManually();
+        Assert.True(On(c.mOnDisplay) && !On(c.mOffDisplay));
     }
 
     [Fact]
