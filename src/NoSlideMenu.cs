@@ -29,15 +29,16 @@ public class NoSlideMenu : MonoBehaviour{
     //Interface
     public void SetMenuOn() {
         // Time.deltaTime is read once when the call is made, so the step handed to WaitRepeat is
-        // the frame time of this moment.
+        // the frame time of this moment. The event is raised on the first step only, and each item
+        // then slides over mTransitionTime on its own.
         StartCoroutine(NoCore.WaitRepeat(0.001f, Time.deltaTime, mTransitionTime, (float time, float dt)=> {
-            if(HandleMenuOn != null) HandleMenuOn();
+            if(time == 0.0f && HandleMenuOn != null) HandleMenuOn();
         }));
     }
 
     public void SetMenuOff() {
         StartCoroutine(NoCore.WaitRepeat(0.001f, Time.deltaTime, mTransitionTime, (float time, float dt)=> {
-            if(HandleMenuOff != null) HandleMenuOff();
+            if(time == 0.0f && HandleMenuOff != null) HandleMenuOff();
         }));
     }
 

@@ -76,7 +76,7 @@ public class NoSlideMenuItem : MonoBehaviour{
 
     /// <summary>
     /// Over the transition the item moves in a straight line from where it stands to x =
-    /// (mItemNumber - 1 - mCurrentIndex) * mOffset, keeping y and z.
+    /// (mItemNumber - 1 - mCurrentIndex) * mOffset, keeping y and z, and ends exactly there.
     /// </summary>
     private void Slide() {
         // mTime is reset so each slide accumulates from zero.
@@ -87,6 +87,8 @@ public class NoSlideMenuItem : MonoBehaviour{
         StartCoroutine(NoCore.WaitRepeat(0.001f, Time.deltaTime, mTransitionTime, (float time, float dt)=> {
             mTime += dt;
             mNoScreenSpace.SetPos(Vector3.Lerp(from, to, mTime / mTransitionTime));
+        }, ()=> {
+            mNoScreenSpace.SetPos(to);
         }));
     }
 }

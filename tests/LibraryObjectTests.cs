@@ -311,6 +311,8 @@ public class LibraryObjectTests : LibraryTest
         Assert.Equal((1, 2), (heard[^1].y, heard[^1].z));
         Step(20);
         Assert.Equal("0 4 8", Places());
+        // One place a frame over the transition's five frames, then its end.
+        Assert.Equal(6, heard.Count);
         int count = heard.Count;
         Step(10);
         Assert.Equal(count, heard.Count);
