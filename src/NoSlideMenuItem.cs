@@ -64,11 +64,11 @@ public class NoSlideMenuItem : MonoBehaviour{
     }
 
     /// <summary>
-    /// Wraps only when the sum exceeds mItemCount. With count 5, index 4 and item 3: 7 becomes 2,
-    /// but a sum of exactly 5 stays 5.
+    /// Wraps when the sum reaches mItemCount. With count 5, index 4 and item 3: 7 becomes 2, and a
+    /// sum of exactly 5 becomes 0.
     /// </summary>
     private void OnSlideMenuRight() {
-        mCurrentIndex = (mCurrentIndex + mItemNumber) > mItemCount ? 
+        mCurrentIndex = (mCurrentIndex + mItemNumber) >= mItemCount ? 
             mCurrentIndex + mItemNumber - mItemCount : 
             (mCurrentIndex + mItemNumber);
         Slide();

@@ -319,6 +319,10 @@ public class LibraryObjectTests : LibraryTest
         main.SetMenuOn();
         Step(30);
         Assert.Equal("-8 -4 0", Places());
+        // Slid right as the menu would: the first item's index 2 + 1 reaches the count and wraps to 0.
+        foreach (NoScreenSpace i in items) i.SendMessage("OnSlideMenuRight");
+        Step(10);
+        Assert.Equal("0 0 0", Places());
     }
 
     [Fact]
