@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Scene hub for game messages and collision, trigger and gizmo events; sInstance is cleared on
-/// destroy.
+/// Scene hub for game messages and collision, trigger and gizmo events; on destroy it raises
+/// HandleFini and clears sInstance.
 /// </summary>
 public class NoGameManager : MonoBehaviour
 {
@@ -101,6 +101,11 @@ public class NoGameManager : MonoBehaviour
 
 	void OnDestroy ()
 	{
+		if ( HandleFini != null )
+		{
+			HandleFini ();
+		}
+
 		// Lets listeners null-check sInstance after the manager is gone.
 		sInstance = null;
 	}
