@@ -5,8 +5,8 @@ using System.Collections.Generic;
 public class NoScreenSpaceCamera : MonoBehaviour{
     public static NoScreenSpaceCamera sInstance;
     public enum DebugResolution {
-        k480x320 = 0, k960x640 = 1, k1136x640 = 2, k1334x750 = 3, k1920x1080 = 4, k1024x768 = 5, k2048x1586 = 6,
-        k320x480 = 7, k640x960 = 8, k640x1136 = 9, k750x1334 = 10, k1080x1920 = 11, k768x1024 = 12, k1586x2048 = 13,
+        k480x320 = 0, k960x640 = 1, k1136x640 = 2, k1334x750 = 3, k1920x1080 = 4, k1024x768 = 5, k2048x1536 = 6,
+        k320x480 = 7, k640x960 = 8, k640x1136 = 9, k750x1334 = 10, k1080x1920 = 11, k768x1024 = 12, k1536x2048 = 13,
     }
 
     public enum InputMode {
@@ -43,6 +43,9 @@ public class NoScreenSpaceCamera : MonoBehaviour{
 
     private void OnDrawGizmos() {
         #if UNITY_EDITOR
+        // Outside play mode Awake has not run, so the transform and bounds are taken here.
+        mTransform = transform;
+        SetBounds();
         Gizmos.color = Color.white;
         GizmosTransformAAA.DrawCube(mTransform, new Vector3(0.0f, 0.0f, mCamera.nearClipPlane), new Vector3(mWidth, mHeight, 0.0f));
         #endif
@@ -65,10 +68,10 @@ public class NoScreenSpaceCamera : MonoBehaviour{
             case DebugResolution.k480x320: mAspectRatio = 480.0f / 320.0f; break; case DebugResolution.k960x640: mAspectRatio = 960.0f / 640.0f; break;
             case DebugResolution.k1136x640: mAspectRatio = 1136.0f / 640.0f; break; case DebugResolution.k1334x750: mAspectRatio = 1334.0f / 750.0f; break;
             case DebugResolution.k1920x1080: mAspectRatio = 1920.0f / 1080.0f; break; case DebugResolution.k1024x768: mAspectRatio = 1024.0f / 768.0f; break;
-            case DebugResolution.k2048x1586: mAspectRatio = 2048.0f / 1586.0f; break; case DebugResolution.k320x480: mAspectRatio = 320.0f / 480.0f; break;
+            case DebugResolution.k2048x1536: mAspectRatio = 2048.0f / 1536.0f; break; case DebugResolution.k320x480: mAspectRatio = 320.0f / 480.0f; break;
             case DebugResolution.k640x960: mAspectRatio = 640.0f / 960.0f; break; case DebugResolution.k640x1136: mAspectRatio = 640.0f / 1136.0f; break; 
             case DebugResolution.k750x1334: mAspectRatio = 750.0f / 1334.0f; break; case DebugResolution.k1080x1920: mAspectRatio = 1080.0f / 1920.0f; break; 
-            case DebugResolution.k768x1024: mAspectRatio = 768.0f / 1024.0f; break; case DebugResolution.k1586x2048: mAspectRatio = 1586.0f / 2048.0f; break; 
+            case DebugResolution.k768x1024: mAspectRatio = 768.0f / 1024.0f; break; case DebugResolution.k1536x2048: mAspectRatio = 1536.0f / 2048.0f; break; 
         }
     }
 
