@@ -15,6 +15,7 @@ public class NoTimeScaler : MonoBehaviour
 	public float mEnd;
 	public float mDuration;
 	public float mTime;
+	private Coroutine mRamp;
 
 
 	// /////////////////////////////////////////////////////////////////////// //
@@ -43,11 +44,14 @@ public class NoTimeScaler : MonoBehaviour
 		mDuration = inDuration;
 
 		mIsRunning = true;
-		// Restarting resets elapsed time, but an earlier coroutine keeps running, so two can drive
-		// the scale at once.
+		// Restarting resets elapsed time and stops the earlier ramp, so one drives the scale.
 		mTime = 0;
 
-		StartCoroutine ( _OnUpdate () );
+		if ( mRamp != null )
+		{
+			StopCoroutine ( mRamp );
+		}
+		mRamp = StartCoroutine ( _OnUpdate () );
 		
 	}
 	
