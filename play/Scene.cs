@@ -9,7 +9,7 @@ public static class Scene
     /// <summary>The belt's top runs from +kBeltHalf to -kBeltHalf along z; its underside lies kUnderside below.</summary>
     public const float kBeltHalf = 4.0f;
     public const float kUnderside = -6.0f;
-    public const float kLaneX = 1.0f;
+    public const float kLaneX = TreadmillAttachPoint.kLaneOffset;
 
     /// <summary>Registers the level with the engine and loads it.</summary>
     public static void Load()

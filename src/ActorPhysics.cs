@@ -34,9 +34,8 @@ public class                            ActorPhysics                    : MonoBe
     /// </summary>
     private const float                 kJumpVelocity                   = 18.0f;
     /// <summary>
-    /// The lanes lie this far either side of the belt's middle; the ground ray starts this high.
+    /// The ground ray starts this high above the runner's feet.
     /// </summary>
-    private const float                 kLaneOffset                     = 1.0f;
     private const float                 kGroundRayOffset                = 0.1f;
     private Actor                       mActor;
     private float                       mPushSpeed;
@@ -99,7 +98,7 @@ public class                            ActorPhysics                    : MonoBe
             else
             {
                 mSide = move == Move.kLeft ? Side.kLeft : Side.kRight;
-                position.x = mSide == Side.kLeft ? -kLaneOffset : kLaneOffset;
+                position.x = mSide == Side.kLeft ? -TreadmillAttachPoint.kLaneOffset : TreadmillAttachPoint.kLaneOffset;
             }
             mActor.FireMoved(move);
         }

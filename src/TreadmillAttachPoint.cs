@@ -10,9 +10,9 @@ public class                            TreadmillAttachPoint
     public enum                         Side                            {kLeft,kRight};
 
     /// <summary>
-    /// The lanes lie this far either side of the line.
+    /// The lanes lie this far either side of the line; the runner's lanes are the same.
     /// </summary>
-    private const float                 kLaneOffset                     = 1.0f;
+    public const float                  kLaneOffset                     = 1.0f;
 
     /// <summary>
     /// Starting position along the NoLine, passed in from the constructor.
