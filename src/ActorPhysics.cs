@@ -148,9 +148,9 @@ public class                            ActorPhysics                    : MonoBe
     {
         mMoves.Add(Move.kJump);
     }
-    private void                        OnLeftDir                   (TreadmillPattern.Dir inT)
+    private void                        OnLeftDir                   (TreadmillPattern.Dir inDir)
     {
-        mLeftDir = inT;
+        mLeftDir = inDir;
     }
     private void                        OnMove                      ()
     {
@@ -160,8 +160,8 @@ public class                            ActorPhysics                    : MonoBe
     {
         mPushSpeed = inPush;
     }
-    private void                        OnRightDir                  (TreadmillPattern.Dir inT)
+    private void                        OnRightDir                  (TreadmillPattern.Dir inDir)
     {
-        mRightDir = inT;
+        mRightDir = inDir;
     }
 }

@@ -75,8 +75,8 @@ public class                            GameScore                       : MonoBe
     /// <summary>
     /// Writes into the caller's ref int, answering Game.HandleScoreRequest.
     /// </summary>
-    private void                        OnScoreRequest              (ref int inT)
+    private void                        OnScoreRequest              (ref int inScore)
     {
-        inT = mScore;
+        inScore = mScore;
     }
 }

@@ -34,10 +34,10 @@ public class                            HudScore                        : MonoBe
         mGame.HandleHighScore -= OnHighScore;
         mGame.HandleScoreChanged -= OnScoreChanged;
     }
-    private void                        OnHighScore                 (int inT)
+    private void                        OnHighScore                 (int inScore)
     {
         mBestGo.SetActive(true);
-        mBestText.text = inT.ToString();
+        mBestText.text = inScore.ToString();
     }
     private void                        OnGameOver                  ()
     {

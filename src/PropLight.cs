@@ -47,18 +47,18 @@ public class                            PropLight                       : MonoBe
         mTreadmill.HandleLeftDir -= OnLeftDir;
         mTreadmill.HandleRightDir -= OnRightDir;
     }
-    private void                        OnRightDir                  (TreadmillPattern.Dir inT)
+    private void                        OnRightDir                  (TreadmillPattern.Dir inDir)
     {
-        mIsRightDirDiff = inT != mRightDir;
+        mIsRightDirDiff = inDir != mRightDir;
         mIsRightDirUpdated = true;
-        mRightDir = inT;
+        mRightDir = inDir;
         Evaluate();
     }
-    private void                        OnLeftDir                   (TreadmillPattern.Dir inT)
+    private void                        OnLeftDir                   (TreadmillPattern.Dir inDir)
     {
-        mIsLeftDirDiff = inT != mLeftDir;
+        mIsLeftDirDiff = inDir != mLeftDir;
         mIsLeftDirUpdated = true;
-        mLeftDir = inT;
+        mLeftDir = inDir;
         Evaluate();
     }
     /// <summary>

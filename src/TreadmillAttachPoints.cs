@@ -35,9 +35,9 @@ public class                            TreadmillAttachPoints           : MonoBe
     /// <summary>
     /// OnFirstLooped is kept separate from OnPointLooped for the first point.
     /// </summary>
-    private void                        OnFirstLooped               (TreadmillAttachPoint inT)
+    private void                        OnFirstLooped               (TreadmillAttachPoint inPoint)
     {
-        OnPointLooped(inT);
+        OnPointLooped(inPoint);
     }
     private void                        OnAttachPointsRequest       (ref TreadmillAttachPoint[] inPoints)
     {

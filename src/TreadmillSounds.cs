@@ -45,14 +45,14 @@ public class                            TreadmillSounds                 : MonoBe
     {
         mGame.HandleStart -= OnStart;
     }
-    private void                        OnLeftPush                      (TreadmillPattern.Push inT)
+    private void                        OnLeftPush                      (TreadmillPattern.Push inPush)
     {
-        mLeftPush = inT;
+        mLeftPush = inPush;
         EvaluateFan();
     }
-    private void                        OnRightPush                     (TreadmillPattern.Push inT)
+    private void                        OnRightPush                     (TreadmillPattern.Push inPush)
     {
-        mRightPush = inT;
+        mRightPush = inPush;
         EvaluateFan();
     }
     /// <summary>
