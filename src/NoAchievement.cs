@@ -11,7 +11,7 @@ public class NoAchievement : MonoBehaviour
 	public string mID;
 	public string mAndroidID;
 
-	private bool mIsListeningForAuthenticatoin = false;
+	private bool mIsListeningForAuthentication = false;
 	private NoStatBool mIsAchievedStat;
 	private NoStatBool mIsReportedStat;
 	private double mProgress;
@@ -67,7 +67,7 @@ public class NoAchievement : MonoBehaviour
 	{
 		// Remove Event
 		NoGameCenter.sInstance.HandleAuthentication -= OnAuthentication;
-		mIsListeningForAuthenticatoin = false;
+		mIsListeningForAuthentication = false;
 
 		// Try one more time to make sure
 		if ( mIsAchievedStat.value && ! mIsReportedStat.value )
@@ -86,10 +86,10 @@ public class NoAchievement : MonoBehaviour
 	void OnDestroy ()
 	{
 		// Remove Event
-		if ( mIsListeningForAuthenticatoin )
+		if ( mIsListeningForAuthentication )
 		{
 			NoGameCenter.sInstance.HandleAuthentication -= OnAuthentication;
-			mIsListeningForAuthenticatoin = false;
+			mIsListeningForAuthentication = false;
 		}
 	}
 
@@ -97,9 +97,9 @@ public class NoAchievement : MonoBehaviour
 	/// Callbacks arrive for every achievement, so only the one matching this platform's id is
 	/// handled; a report of partial progress leaves the achievement unreported.
 	/// </summary>
-	void OnReportSucceeded ( string inString )
+	void OnReportSucceeded ( string inId )
 	{
-		if ( inString == PlatformID () )
+		if ( inId == PlatformID () )
 		{
 			mIsReportedStat.value = mIsAchievedStat.value;
 
@@ -109,9 +109,9 @@ public class NoAchievement : MonoBehaviour
 		}
 	}
 
-	void OnReportFailed ( string inString )
+	void OnReportFailed ( string inId )
 	{
-		if ( inString == PlatformID () )
+		if ( inId == PlatformID () )
 		{
 			Debug.LogWarning ( GetType() + ": " + "HandledAchievementReportFailed." );
 
@@ -147,10 +147,10 @@ public class NoAchievement : MonoBehaviour
 				}
 			}
 
-			if (!mIsListeningForAuthenticatoin)
+			if (!mIsListeningForAuthentication)
 			{
 				NoGameCenter.sInstance.HandleAuthentication += OnAuthentication;
-				mIsListeningForAuthenticatoin = true;
+				mIsListeningForAuthentication = true;
 			}
 
 			if ( NoGameCenter.sInstance.IsAuthenticated() )
@@ -167,10 +167,10 @@ public class NoAchievement : MonoBehaviour
 				mIsAchievedStat.value = true;
 				
 				// Auth
-				if ( ! mIsListeningForAuthenticatoin )
+				if ( ! mIsListeningForAuthentication )
 				{
 					NoGameCenter.sInstance.HandleAuthentication += OnAuthentication;
-					mIsListeningForAuthenticatoin = true;
+					mIsListeningForAuthentication = true;
 				}
 				
 				NoGameCenter.sInstance.ReportAchievement ( mAndroidID, inProgress );

@@ -167,57 +167,57 @@ public partial class NoGameCenter : MonoBehaviour
 		mIsAuthenticated = false;
 	}
 
-	private void OnAchievementReportSucceded ( string inString )
+	private void OnAchievementReportSucceded ( string inId )
 	{
 		if ( mIsDebug )
 		{
-			NoDebug.Log ( "NoGameCenter", "OnAchievementReportSucceeded( " + inString + " )");
+			NoDebug.Log ( "NoGameCenter", "OnAchievementReportSucceeded( " + inId + " )");
 		}
 
 		
 		if ( HandleAchievementReportSucceeded != null )
 		{
-			HandleAchievementReportSucceeded ( inString );
+			HandleAchievementReportSucceeded ( inId );
 		}
 	}
 	
-	private void OnAchievementReportFailed ( string inString )
+	private void OnAchievementReportFailed ( string inId )
 	{
 		if ( mIsDebug )
 		{
-			NoDebug.Log ( "NoGameCenter", "OnAchievementReportFailed( " + inString + " )");
+			NoDebug.Log ( "NoGameCenter", "OnAchievementReportFailed( " + inId + " )");
 		}
 
 		if ( HandleAchievementReportFailed != null )
 		{
-			HandleAchievementReportFailed ( inString );
+			HandleAchievementReportFailed ( inId );
 		}
 	}
 
-	private void OnAchievementReportSuccededAndroid ( string inString1, bool inString2 )
+	private void OnAchievementReportSuccededAndroid ( string inId, bool inIsAchieved )
 	{
 
 		if ( mIsDebug )
 		{
-			NoDebug.Log ( "NoGameCenter", "OnReportSucceded:" + inString1 + ":IsAchieved:'" + inString2 + "'");
+			NoDebug.Log ( "NoGameCenter", "OnReportSucceded:" + inId + ":IsAchieved:'" + inIsAchieved + "'");
 		}
 		
 		if ( HandleAchievementReportSucceeded != null )
 		{
-			HandleAchievementReportSucceeded ( inString1 );
+			HandleAchievementReportSucceeded ( inId );
 		}
 	}
 
-	private void OnAchievementReportFailedAndroid ( string inString1, string inString2 )
+	private void OnAchievementReportFailedAndroid ( string inId, string inString2 )
 	{
 		if ( mIsDebug )
 		{
-			NoDebug.Log ( "NoGameCenter", "OnReportFailed:" + inString1 + " inString2:" + inString2);
+			NoDebug.Log ( "NoGameCenter", "OnReportFailed:" + inId + " inString2:" + inString2);
 		}
 		
 		if ( HandleAchievementReportFailed != null )
 		{
-			HandleAchievementReportFailed ( inString1 );
+			HandleAchievementReportFailed ( inId );
 		}
 	}
 
