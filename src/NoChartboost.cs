@@ -82,10 +82,10 @@ public class NoChartboost : MonoBehaviour
 		Invoke ( "CacheInterstitial", 3 );
 	}
 
-	void OnInterstitialFinished ( string inString0, string inString1 )
+	void OnInterstitialFinished ( string inLocation, string inString1 )
 	{
 		// Only mLocation re-arms caching; other locations just log a warning.
-		if ( inString0 == mLocation )
+		if ( inLocation == mLocation )
 		{
 			// Clear
 			mIsInterstitialShownOnStart = false;
@@ -97,7 +97,7 @@ public class NoChartboost : MonoBehaviour
 		}
 		else
 		{
-			Debug.LogWarning ( GetType() + ": " + "Unknown location for interstial : " + inString0 );
+			Debug.LogWarning ( GetType() + ": " + "Unknown location for interstial : " + inLocation );
 		}
 	}
 
