@@ -63,9 +63,9 @@ public class NoDebug
 	{
 		
 		// Angle per segment: 16 segments gives 2π/16, about 0.39 radians.
-		float eightStep = ( Mathf.PI * 2 ) / inCount;
+		float angleStep = ( Mathf.PI * 2 ) / inCount;
 		
-		Vector3 from = inPos + ( ( Mathf.Sin ( eightStep * 0 ) * inRight ) + ( Mathf.Cos ( eightStep * 0 ) * inUp ) ) * inSize;
+		Vector3 from = inPos + ( ( Mathf.Sin ( angleStep * 0 ) * inRight ) + ( Mathf.Cos ( angleStep * 0 ) * inUp ) ) * inSize;
 		Vector3 to;
 
 		// Runs to inCount+1, so the last segment retraces the first and the loop closes.
@@ -73,7 +73,7 @@ public class NoDebug
 		{
 			
 			// Get Next
-			to = inPos + ( ( Mathf.Sin ( eightStep * i ) * inRight ) + ( Mathf.Cos ( eightStep * i ) * inUp ) ) * inSize;
+			to = inPos + ( ( Mathf.Sin ( angleStep * i ) * inRight ) + ( Mathf.Cos ( angleStep * i ) * inUp ) ) * inSize;
 			
 			// Draw Connection
 			
