@@ -80,15 +80,12 @@ public class NoLinePoint : MonoBehaviour {
         mIndex = Mathf.Min(mIndex, mLine.transform.GetChildCount() - 1);
         mDistance = (inAmount - lDistance1) / (lDistance2 - lDistance1);
 
-        Transform temp = mLine.transform.GetChild(mIndex);
-        Transform normalTemp = mLine.transform.GetChild(mIndex);
+        Transform waypoint = mLine.transform.GetChild(mIndex);
 
         // Segment mIndex runs from its waypoint to the next one, the last back to the first.
-        Vector3 position = mLine.transform.GetChild((mIndex + 1) % mLine.transform.GetChildCount()).position;
-        Vector3 vector3 = temp.position;
-        Vector3 normalPosition;        
-        Vector3 normalVector3 = normalPosition = normalTemp.position;
-        normalPosition = Vector3.Lerp(vector3, position, mDistance);
+        Vector3 nextPosition = mLine.transform.GetChild((mIndex + 1) % mLine.transform.GetChildCount()).position;
+        Vector3 waypointPosition = waypoint.position;
+        Vector3 normalPosition = Vector3.Lerp(waypointPosition, nextPosition, mDistance);
 
         if(mIsTransformTranslated == true) {
             mTransform.position = normalPosition;
@@ -98,28 +95,28 @@ public class NoLinePoint : MonoBehaviour {
 
         if(mIsOrientToLine == true) {
             if(mIndex + 1 < mLine.transform.GetChildCount()) {
-                Transform last = mLine.transform.GetChild(mIndex + 1);
+                Transform next = mLine.transform.GetChild(mIndex + 1);
 
-                if(last != null) {
-                    normalTemp.GetChild(0).position = position;
-                    normalTemp.GetChild(1).position = last.position;
+                if(next != null) {
+                    waypoint.GetChild(0).position = nextPosition;
+                    waypoint.GetChild(1).position = next.position;
                     if(mIsTransformTranslated == true) {
-                        mTransform.position = normalTemp.GetChild(0).position = Vector3.Lerp(vector3, position, mDistance);
+                        mTransform.position = waypoint.GetChild(0).position = Vector3.Lerp(waypointPosition, nextPosition, mDistance);
                     } else {
-                        mTransform.localPosition = normalTemp.GetChild(0).position = Vector3.Lerp(vector3, position, mDistance);
+                        mTransform.localPosition = waypoint.GetChild(0).position = Vector3.Lerp(waypointPosition, nextPosition, mDistance);
                     }
 
                     if(mIsTransformTranslated == true) {
                         if(mIsOrientSmoothed == true) {
-                            mTransform.forward = Vector3.Slerp(normalTemp.forward, normalTemp.GetChild(1).position - normalPosition, 0.5f);
+                            mTransform.forward = Vector3.Slerp(waypoint.forward, waypoint.GetChild(1).position - normalPosition, 0.5f);
                         } else {
-                            mTransform.forward = normalTemp.GetChild(1).position - normalPosition;
+                            mTransform.forward = waypoint.GetChild(1).position - normalPosition;
                         }
                     } else {
                         if(mIsOrientSmoothed == true) {
-                            mTransform.localRotation = Quaternion.Slerp(normalTemp.localRotation, Quaternion.FromToRotation(normalPosition, normalTemp.GetChild(0).localPosition), 0.5f);
+                            mTransform.localRotation = Quaternion.Slerp(waypoint.localRotation, Quaternion.FromToRotation(normalPosition, waypoint.GetChild(0).localPosition), 0.5f);
                         } else {
-                            mTransform.localRotation = Quaternion.FromToRotation(normalPosition, normalTemp.GetChild(0).localPosition);
+                            mTransform.localRotation = Quaternion.FromToRotation(normalPosition, waypoint.GetChild(0).localPosition);
                         }
                     }
                 }
@@ -127,19 +124,19 @@ public class NoLinePoint : MonoBehaviour {
                 if(mIndex > 0) {
                     Transform last = mLine.transform.GetChild(mIndex - 1);
                     if(last != null) {
-                        normalTemp.GetChild(1).position = last.position;
+                        waypoint.GetChild(1).position = last.position;
 
                         if(mIsTransformTranslated == true) {
                             if(mIsOrientSmoothed == true) {
-                                mTransform.forward = Vector3.Slerp(normalTemp.forward, normalPosition - normalTemp.GetChild(1).position, 0.5f);
+                                mTransform.forward = Vector3.Slerp(waypoint.forward, normalPosition - waypoint.GetChild(1).position, 0.5f);
                             } else {
-                                mTransform.forward = normalPosition - normalTemp.GetChild(1).position;
+                                mTransform.forward = normalPosition - waypoint.GetChild(1).position;
                             }                        
                         } else {
                             if(mIsOrientSmoothed == true) {
-                                mTransform.localRotation = Quaternion.Slerp(normalTemp.localRotation, Quaternion.FromToRotation(normalPosition, normalTemp.GetChild(1).localPosition), 0.5f);
+                                mTransform.localRotation = Quaternion.Slerp(waypoint.localRotation, Quaternion.FromToRotation(normalPosition, waypoint.GetChild(1).localPosition), 0.5f);
                             } else {
-                                mTransform.localRotation = Quaternion.FromToRotation(normalPosition, normalTemp.GetChild(1).localPosition);
+                                mTransform.localRotation = Quaternion.FromToRotation(normalPosition, waypoint.GetChild(1).localPosition);
                             }
                         }
                     }
