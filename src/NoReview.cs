@@ -3,8 +3,8 @@ using UnityEngine;
 [AddComponentMenu("Prisavio/Gui/NoReview")]
 [RequireComponent(typeof(NoScreenSpace))]
 public class NoReview :MonoBehaviour{
-    internal static readonly string sReviewURLPartA = @"https://itunes.apple.com/app/idId?ls=1&mt=8".Replace("Id", "");
-    internal static readonly string sReviewURLPartB = @"market://details?id=".Replace("Bundle", "");
+    internal static readonly string sAppStoreReviewURL = @"https://itunes.apple.com/app/id?ls=1&mt=8";
+    internal static readonly string sPlayStoreReviewURL = @"market://details?id=";
     public int mApplicationLaunchCount;
     public string mAppId;
     public string mAndroidBundleId;
@@ -51,7 +51,7 @@ public class NoReview :MonoBehaviour{
         //Save it
         mIsReviewedStat.SetStat(true);
 
-        Application.OpenURL(mAndroidBundleId != "" ? sReviewURLPartA + mAppId : sReviewURLPartB + mAndroidBundleId);
+        Application.OpenURL(mAndroidBundleId != "" ? sAppStoreReviewURL + mAppId : sPlayStoreReviewURL + mAndroidBundleId);
     }
 
     private void OnDeclineHit() {

@@ -26,8 +26,8 @@ public class NoReviewButton : MonoBehaviour{
         mIsReviewedStat.SetStat(true);
 
         Application.OpenURL(mAndroidBundleId != "" ? 
-            NoReview.sReviewURLPartA + mAppId : 
-            NoReview.sReviewURLPartB + mAndroidBundleId);
+            NoReview.sAppStoreReviewURL + mAppId : 
+            NoReview.sPlayStoreReviewURL + mAndroidBundleId);
 
         if(HandleReviewed != null) HandleReviewed();
     }
