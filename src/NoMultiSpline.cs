@@ -160,7 +160,7 @@ public class NoMultiSpline :MonoBehaviour{
         foreach(NoSpline noSpline in mSplines) {
             noSpline.mSteps = mSteps;
             for(int j = 0; j < mSplineInfos[i].mLineIndex; ++j) {
-                positions.Add(noSpline.GetSplinePosition((float)j / ((float)mSplineInfos[i].mLineIndex + 1.0f)));
+                positions.Add(noSpline.GetSplinePosition(j / (mSplineInfos[i].mLineIndex + 1.0f)));
             }
 
             ++i;

@@ -47,8 +47,8 @@ public class NoPlane : MonoBehaviour{
     private void InitMesh() {
         float meshX = mSize / 2.0f;
         float meshZ = meshX;
-        float scaleX = mSize / (float)Mathf.Max(1, mColums);
-        float scaleZ = mSize / (float)Mathf.Max(1, mRows);
+        float scaleX = mSize / Mathf.Max(1, mColums);
+        float scaleZ = mSize / Mathf.Max(1, mRows);
         float scaleUVX = 1f / Mathf.Max(1, mColums);
         float scaleUVZ = 1f / Mathf.Max(1, mRows);
 
