@@ -101,14 +101,14 @@ public class NoLine :MonoBehaviour {
         if(transform.GetChildCount() > 0) {
             int i = 0;
             foreach(Transform child in transform) {
-                GizmosTransformAAA.DrawSphere(child, Vector3.zero, 0.1f);
+                GizmosTransform.DrawSphere(child, Vector3.zero, 0.1f);
                 ++i;
             }
 
             Gizmos.color = Color.yellow;
             i = 0;
             foreach(Transform child in transform) {
-                GizmosTransformAAA.DrawPoint(child);
+                GizmosTransform.DrawPoint(child);
                 ++i;
             }
         }
@@ -116,7 +116,7 @@ public class NoLine :MonoBehaviour {
         if(mIsDrawNormals == true) {
             Gizmos.color = Color.green;
             foreach(Transform child in transform) {
-                GizmosTransformAAA.DrawLocalAxes(child, mNormalSize, 0.05f);
+                GizmosTransform.DrawLocalAxes(child, mNormalSize, 0.05f);
             }
         }
         #endif

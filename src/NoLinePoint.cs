@@ -42,8 +42,8 @@ public class NoLinePoint : MonoBehaviour {
         #if UNITY_EDITOR
         Gizmos.color = Color.white;
         if(mIsDebugDraw == true) {
-            GizmosTransformAAA.DrawCircle(transform, Vector3.zero, mRadius, 64);
-            GizmosTransformAAA.DrawLocalAxes(transform, 0.5f);
+            GizmosTransform.DrawCircle(transform, Vector3.zero, mRadius, 64);
+            GizmosTransform.DrawLocalAxes(transform, 0.5f);
         }
         #endif
     }

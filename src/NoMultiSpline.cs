@@ -137,9 +137,9 @@ public class NoMultiSpline :MonoBehaviour{
             }
 
             Gizmos.color = Color.yellow;
-            GizmosTransformAAA.DrawLine(mLine.transform.GetChild(0), second, Vector3.zero, Vector3.zero);
-            GizmosTransformAAA.DrawLine(mLine.transform.GetChild(1), third, Vector3.zero, Vector3.zero);
-            GizmosTransformAAA.DrawLine(mLine.transform.GetChild(2), fourth, Vector3.zero, Vector3.zero);
+            GizmosTransform.DrawLine(mLine.transform.GetChild(0), second, Vector3.zero, Vector3.zero);
+            GizmosTransform.DrawLine(mLine.transform.GetChild(1), third, Vector3.zero, Vector3.zero);
+            GizmosTransform.DrawLine(mLine.transform.GetChild(2), fourth, Vector3.zero, Vector3.zero);
         }
         #endif
     }

@@ -47,7 +47,7 @@ public class NoScreenSpaceCamera : MonoBehaviour{
         mTransform = transform;
         SetBounds();
         Gizmos.color = Color.white;
-        GizmosTransformAAA.DrawCube(mTransform, new Vector3(0.0f, 0.0f, mCamera.nearClipPlane), new Vector3(mWidth, mHeight, 0.0f));
+        GizmosTransform.DrawCube(mTransform, new Vector3(0.0f, 0.0f, mCamera.nearClipPlane), new Vector3(mWidth, mHeight, 0.0f));
         #endif
     }
 

@@ -109,7 +109,7 @@ public class NoSpline :MonoBehaviour{
                                                                                   ((hddd_per_6 * f + hdd_per_2) * f + hd) * f + mHandles[0].position.y,
                                                                                   mHandles[0].position.z), ++ i) {
 
-                GizmosTransformAAA.DrawLine(mTransform, nodeOne, nodeTwo);
+                GizmosTransform.DrawLine(mTransform, nodeOne, nodeTwo);
                 nodeOne = nodeTwo;
             }
 
@@ -140,17 +140,17 @@ public class NoSpline :MonoBehaviour{
                                                                                   ((hddd_per_6 * f + hdd_per_2) * f + hd) * f + mHandles[3].position.y,
                                                                                   mHandles[3].position.z),
                                         ++i) {
-                GizmosTransformAAA.DrawLine(mTransform, nodeOne, nodeTwo);
+                GizmosTransform.DrawLine(mTransform, nodeOne, nodeTwo);
                 nodeOne = nodeTwo;
             }
         }
 
         if(mIsDebugDrawHandles == true) {
             Gizmos.color = Color.grey;
-            GizmosTransformAAA.DrawCircle(mTransform, mHandles[0].localPosition, mHandleRadius / 100.0f, 180);
-            GizmosTransformAAA.DrawCircle(mTransform, mHandles[1].localPosition, mHandleRadius / 100.0f, 180);
-            GizmosTransformAAA.DrawCircle(mTransform, mHandles[2].localPosition, mHandleRadius / 100.0f, 180);
-            GizmosTransformAAA.DrawCircle(mTransform, mHandles[3].localPosition, mHandleRadius / 100.0f, 180);
+            GizmosTransform.DrawCircle(mTransform, mHandles[0].localPosition, mHandleRadius / 100.0f, 180);
+            GizmosTransform.DrawCircle(mTransform, mHandles[1].localPosition, mHandleRadius / 100.0f, 180);
+            GizmosTransform.DrawCircle(mTransform, mHandles[2].localPosition, mHandleRadius / 100.0f, 180);
+            GizmosTransform.DrawCircle(mTransform, mHandles[3].localPosition, mHandleRadius / 100.0f, 180);
         }
 
         FindHandles();
