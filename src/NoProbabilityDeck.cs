@@ -20,9 +20,7 @@ public class NoProbabilityDeck {
         mInactiveCards = new List<Card>();
 
         // The inactive list holds each card once; Shuffle deals them into the active list.
-        for(int j = 0; j < inCount; ++j) {
-            AddCard(inProbability);
-        }
+        AddCards(inCount, inProbability);
 
         Shuffle();
     }
