@@ -7,7 +7,7 @@ public static class Scene
 {
     public const string kLevel = "Game";
     /// <summary>The belt's top runs from +kBeltHalf to -kBeltHalf along z; its underside lies kUnderside below.</summary>
-    public const float kBeltHalf = 4.0f;
+    public const float kBeltHalf = TreadmillVisTread.kHalfLength;
     public const float kUnderside = -6.0f;
     public const float kLaneX = TreadmillAttachPoint.kLaneOffset;
 

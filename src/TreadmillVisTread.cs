@@ -10,7 +10,7 @@ public class                            TreadmillVisTread               : MonoBe
     /// The belt's top runs from +kHalfLength to -kHalfLength along z; the segments wrap round
     /// within it.
     /// </summary>
-    private const float                 kHalfLength                     = 4.0f;
+    public const float                  kHalfLength                     = 4.0f;
     /// <summary>
     /// Units per second for each unit of speed: attach points go round the belt's 28-unit loop at
     /// 0.01 of it a second for each unit, so the treads keep pace with the obstacles on top.
