@@ -7,7 +7,6 @@ using Xunit;
 /// <summary>Score, death, game over and the game-over screen.</summary>
 public class GameOverTests : SceneTest
 {
-    private static Transform Runner => Find<Player>().transform;
     private static Transform Hud => GameObject.Find("Hud").transform;
     private static string Text(string path) => Hud.Find(path).GetComponent<Text>().text;
     private static bool Shown(string path) => Hud.Find(path).gameObject.activeInHierarchy;

@@ -4,7 +4,6 @@ using Xunit;
 /// <summary>The start, the hubs, starting a round and steering the runner.</summary>
 public class RoundTests : SceneTest
 {
-    private static Transform Runner => Find<Player>().transform;
     private static Animator Model => Runner.Find("Model").GetComponent<Animator>();
 
     [Fact]

@@ -32,6 +32,7 @@ public abstract class SceneTest : IDisposable
     protected static void Load() => Scene.Load();
     protected static void Do(string command) => Assert.Null(Program.Run(command.Split(' ')));
     protected static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
+    protected static Transform Runner => Find<Player>().transform;
     protected static int Logged(string text) => Debug.Lines.Count(l => l.Contains(text));
 
     /// <summary>Builds a scene of the caller's own objects, as a level load would.</summary>

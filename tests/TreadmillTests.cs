@@ -7,7 +7,6 @@ using Xunit;
 public class TreadmillTests : SceneTest
 {
     private static Treadmill Belt => Find<Treadmill>();
-    private static Transform Runner => Find<Player>().transform;
 
     private static TreadmillAttachPoint[] Points()
     {
