@@ -3,7 +3,7 @@ using UnityEngine;
 [AddComponentMenu("Prisavio/Gui/NoReview")]
 [RequireComponent(typeof(NoScreenSpace))]
 public class NoReview :MonoBehaviour{
-    internal static readonly string sAppStoreReviewURL = @"https://itunes.apple.com/app/id?ls=1&mt=8";
+    internal static readonly string sAppStoreReviewURL = @"https://itunes.apple.com/app/id{0}?ls=1&mt=8";
     internal static readonly string sPlayStoreReviewURL = @"market://details?id=";
     public int mApplicationLaunchCount;
     public string mAppId;
@@ -51,7 +51,7 @@ public class NoReview :MonoBehaviour{
         //Save it
         mIsReviewedStat.SetStat(true);
 
-        Application.OpenURL(mAndroidBundleId != "" ? sAppStoreReviewURL + mAppId : sPlayStoreReviewURL + mAndroidBundleId);
+        Application.OpenURL(Application.platform == RuntimePlatform.Android ? sPlayStoreReviewURL + mAndroidBundleId : string.Format(sAppStoreReviewURL, mAppId));
     }
 
     private void OnDeclineHit() {

@@ -25,9 +25,9 @@ public class NoReviewButton : MonoBehaviour{
         //Save it
         mIsReviewedStat.SetStat(true);
 
-        Application.OpenURL(mAndroidBundleId != "" ? 
-            NoReview.sAppStoreReviewURL + mAppId : 
-            NoReview.sPlayStoreReviewURL + mAndroidBundleId);
+        Application.OpenURL(Application.platform == RuntimePlatform.Android ? 
+            NoReview.sPlayStoreReviewURL + mAndroidBundleId : 
+            string.Format(NoReview.sAppStoreReviewURL, mAppId));
 
         if(HandleReviewed != null) HandleReviewed();
     }

@@ -280,7 +280,7 @@ public class LibraryServiceTests : LibraryTest
         Assert.False(r.gameObject.activeSelf);
         Assert.True(Launch());
         r.mAcceptButton.TriggerManually();
-        Once("OpenURL: ");
+        Once("OpenURL: https://itunes.apple.com/app/id42?ls=1&mt=8");
         Step(30);
         Assert.False(r.gameObject.activeSelf);
         Assert.False(Launch());

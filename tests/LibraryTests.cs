@@ -295,17 +295,18 @@ public class LibraryTests : LibraryTest
     [Fact]
     public void ReviewButtonStoresTheReviewAndOpensTheStore()
     {
+        Platform("Android");
         Build(() => { Go("NoStats").AddComponent<NoStats>(); Go("Reviewed").AddComponent<NoStatBool>().mKey = "rev"; });
         NoButton button = MakeButton(add: g =>
         {
             NoReviewButton r = g.AddComponent<NoReviewButton>();
-            (r.mAppId, r.mAndroidBundleId, r.mIsReviewedStatKey) = ("42", "", "rev");
+            (r.mAppId, r.mAndroidBundleId, r.mIsReviewedStatKey) = ("42", "com.studio.runner", "rev");
         });
         bool isReviewed = false;
         button.GetComponent<NoReviewButton>().HandleReviewed += () => isReviewed = true;
         button.TriggerManually();
         Assert.True(isReviewed);
         Assert.Equal(1, PlayerPrefs.GetInt("rev"));
-        Once("OpenURL: ");
+        Once("OpenURL: market://details?id=com.studio.runner");
     }
 }
